@@ -1,0 +1,73 @@
+using System;
+using System.Threading;
+using System.Windows.Forms;
+using System.Runtime.InteropServices;
+
+namespace TestSysE
+{
+    public class ProgressThread : IDisposable
+	{
+		private ProgressThreadProc proc;
+		private Thread thread;
+
+		public ProgressThread()
+		{
+			this.proc = new ProgressThreadProc();
+		}
+
+        private void ReleaseProc()
+        {
+			if (this.proc != null)
+			{
+				ProgressThreadProc progressThreadProc = this.proc;
+				// The proc is disposed only if its type implements IDisposable; otherwise nothing
+				// is released.
+				IDisposable disposable = progressThreadProc as IDisposable;
+				if (disposable != null)
+				{
+					disposable.Dispose();
+				}
+			}
+		}
+
+		public void Start()
+		{
+			// Each call starts a new thread that runs the same proc instance.
+			this.thread = new Thread(new ThreadStart(this.proc.Proc));
+			this.thread.Start();
+		}
+
+		public void Stop()
+		{
+			// Stop only sets the flag and returns at once; it never waits for the thread to
+			// finish.
+			this.proc.RequestStop = true;
+		}
+
+		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+		{
+			if (disposing)
+			{
+				if (this.proc != null)
+				{
+					ProgressThreadProc progressThreadProc = this.proc;
+					IDisposable disposable = progressThreadProc as IDisposable;
+					if (disposable != null)
+					{
+						disposable.Dispose();
+					}
+				}
+			}
+			else
+			{
+				this.ReleaseProc();
+			}
+		}
+
+		public void Dispose()
+		{
+			this.Dispose(true);
+			GC.SuppressFinalize(this);
+		}
+	}
+}

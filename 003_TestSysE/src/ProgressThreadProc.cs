@@ -1,0 +1,38 @@
+using System.Threading;
+
+namespace TestSysE
+{
+	public class ProgressThreadProc
+	{	
+		private bool request_stop;
+
+		/// <summary>
+		/// Blocks this thread, checking every 100 ms; the flag resets on entry, so request stop
+		/// after Proc starts.
+		/// </summary>
+		public void Proc()
+		{
+			request_stop = false;
+
+			ProgressDialog dialog = new ProgressDialog();
+			dialog.Show();
+
+			if(!request_stop)
+			{
+				do
+				{
+					Thread.Sleep(100);
+
+				}while(!request_stop);
+			}
+
+			dialog.Close();
+		}
+
+		public bool RequestStop
+		{
+			set{request_stop = value;}
+			get{return request_stop;}
+		}
+	}
+}
