@@ -86,6 +86,15 @@ public class Crypt : IDisposable {
   return TransformData(alg.CreateDecryptor(), src, src_size);
  }
  
+ // Strings travel as UTF-16 (Encoding.Unicode) both ways.
+ public byte[] EncryptString(string src) {
+  return EncryptData(System.Text.Encoding.Unicode.GetBytes(src));
+ }
+ 
+ public string DecryptString(byte[] src) {
+  return System.Text.Encoding.Unicode.GetString(DecryptData(src));
+ }
+ 
  public void EncryptFile(string src_filename, string dst_filename) {
   SymmetricAlgorithm alg = crypt_algorithm;
   if (alg == null)
