@@ -369,10 +369,10 @@ namespace TestSysE
 				// 必要な行数
 				rows = 0;
 				// Row count is one heading row plus one row per question for each type that has
-				// questions, so types 1..qtSelectAppropriateGrammarClause with 3 and 2 questions
+				// questions, so types 1..PW_JE_Anaume_Sentaku with 3 and 2 questions
 				// need (3+1)+(2+1) = 7 rows. A type with zero questions gets no heading row at
 				// all.
-				for (i = 1; i <= (int)QuestionType.qtSelectAppropriateGrammarClause; i++) {
+				for (i = 1; i <= (int)QuestionType.PW_JE_Anaume_Sentaku; i++) {
 					if (data.get_RealQuestionsCount(i) > 0) {
 						// 見出し用の行数を増やす
 						rows += data.get_RealQuestionsCount(i) + 1;
@@ -402,7 +402,7 @@ namespace TestSysE
 
 				directions_num = 1;
 
-				for (i = 1; i <= (int)QuestionType.qtSelectAppropriateGrammarClause; i++) {
+				for (i = 1; i <= (int)QuestionType.PW_JE_Anaume_Sentaku; i++) {
 					if (data.get_RealQuestionsCount(i) > 0) {
 						string s;
 						// 見出しを表示
@@ -562,6 +562,20 @@ namespace TestSysE
 						this.current_question_type = id;
 						ShowSelectableQuestions(id);
 					}
+				}
+			}
+		}
+
+		// 問題の種類が選ばれたら、その種類の選択可能な問題を右のグリッドに表示する
+		private void QuestionTypesComboBox_SelectedIndexChanged(object sender, EventArgs e) {
+			foreach (KeyValuePair<int,string> label in labels) {
+				if ((object)label.Value == QuestionTypesComboBox.SelectedItem) {
+					if (label.Key != this.current_question_type) {
+						this.prev_question_type = this.current_question_type;
+						this.current_question_type = label.Key;
+						ShowSelectableQuestions(label.Key);
+					}
+					break;
 				}
 			}
 		}

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using TestSysOE;
 using Sqlite3CLR;
 using System.Runtime.InteropServices;
 using System.ComponentModel;
@@ -474,10 +473,10 @@ namespace TestSysE {
 				return font_size;
 			}
 			set {
-				// Values outside MinFontSize..MaxFontSize are ignored, leaving both the field and
+				// Values outside FONT_SIZE_MIN..FONT_SIZE_MAX are ignored, leaving both the field and
 				// the combo text as they were.
-				if (((System.Convert.ToDouble(value) >= System.Convert.ToDouble(Module1.MinFontSize))
-							&& (System.Convert.ToDouble(value) <= System.Convert.ToDouble(Module1.MaxFontSize)))) {
+				if (((System.Convert.ToDouble(value) >= System.Convert.ToDouble(Globals.FONT_SIZE_MIN))
+							&& (System.Convert.ToDouble(value) <= System.Convert.ToDouble(Globals.FONT_SIZE_MAX)))) {
 					font_size = value;
 					// Whole sizes are shown without a decimal, so 10 appears as "10" and 10.5 as
 					// "10.5", matching the items in the list.
@@ -660,8 +659,8 @@ namespace TestSysE {
 		private void FontSizeCombo_SelectedIndexChanged(object sender, System.EventArgs e) {
 			try {
 				float f = System.Convert.ToSingle(this.FontSizeCombo.Text);
-				if (((System.Convert.ToDouble(f) >= System.Convert.ToDouble(Module1.MinFontSize))
-							&& (System.Convert.ToDouble(f) <= System.Convert.ToDouble(Module1.MaxFontSize)))) {
+				if (((System.Convert.ToDouble(f) >= System.Convert.ToDouble(Globals.FONT_SIZE_MIN))
+							&& (System.Convert.ToDouble(f) <= System.Convert.ToDouble(Globals.FONT_SIZE_MAX)))) {
 					font_size = f;
 				}
 			} catch (System.FormatException) {
@@ -675,8 +674,8 @@ namespace TestSysE {
 		private void FontSizeCombo_TextUpdate(object sender, System.EventArgs e) {
 			try {
 				float f = System.Convert.ToSingle(this.FontSizeCombo.Text);
-				if (((System.Convert.ToDouble(f) >= System.Convert.ToDouble(Module1.MinFontSize))
-							&& (System.Convert.ToDouble(f) <= System.Convert.ToDouble(Module1.MaxFontSize)))) {
+				if (((System.Convert.ToDouble(f) >= System.Convert.ToDouble(Globals.FONT_SIZE_MIN))
+							&& (System.Convert.ToDouble(f) <= System.Convert.ToDouble(Globals.FONT_SIZE_MAX)))) {
 					font_size = f;
 				}
 			} catch (System.FormatException) {

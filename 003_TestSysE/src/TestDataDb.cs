@@ -204,7 +204,7 @@ namespace TestSysE
 				count_words_query_stmt.Bind("@MAX_LEVEL", max_level);
 
 				int typekey = 0;
-				while (count_words_query_stmt.Step() == StepResult.ROW)
+				while (count_words_query_stmt.Step() == StepResult.srRow)
 				{
 					typekey = count_words_query_stmt.GetColumnAsInt("type");
 					words_count[typekey] = count_words_query_stmt.GetColumnAsInt("count");
@@ -235,7 +235,7 @@ namespace TestSysE
 				count_query_stmt.Bind("@MAX_LEVEL", max_level);
 
 				int typekey = 0;
-				while (count_query_stmt.Step() == StepResult.ROW)
+				while (count_query_stmt.Step() == StepResult.srRow)
 				{
 					typekey = count_query_stmt.GetColumnAsInt("type");
 					questions_count[typekey] = count_query_stmt.GetColumnAsInt("count");
@@ -348,7 +348,7 @@ namespace TestSysE
 
 				// 使用可能な問題のタイプを取得する
 				List<int> qtype_list = new List<int>();
-				while (ret == StepResult.ROW)
+				while (ret == StepResult.srRow)
 				{
 					qtype_list.Add(stmt.GetColumnAsInt("type"));
 
@@ -368,7 +368,7 @@ namespace TestSysE
 				//
 				query = "SELECT max(page), min(page) FROM questions";
 				stmt = db.Prepare(query);
-				if (stmt.Step() == StepResult.ROW)
+				if (stmt.Step() == StepResult.srRow)
 				{
 					last_page = stmt.GetColumnAsInt(0);
 					first_page = stmt.GetColumnAsInt(1);
@@ -487,7 +487,7 @@ namespace TestSysE
 				add_query_stmt.Bind("@ANSWER", q.Answer);
 				add_query_stmt.Bind("@WORD_NUMBER", q.WordNumber);
 
-				if (add_query_stmt.Step() == StepResult.BUSY)
+				if (add_query_stmt.Step() == StepResult.srBusy)
 				{
 					// エラー発生
 					throw new TestSysException("データベースビジー");
@@ -535,7 +535,7 @@ namespace TestSysE
 				get_by_statement_stmt.Bind("@QUESTION", EncryptString(statement));
 				get_by_statement_stmt.Bind("@TYPE", type);
 
-				if (get_by_statement_stmt.Step() == StepResult.ROW)
+				if (get_by_statement_stmt.Step() == StepResult.srRow)
 				{
 					// 取得できた
 					q = new Question();
@@ -622,7 +622,7 @@ namespace TestSysE
 				get_query_stmt.Bind("@TYPE", (int)this.type);
 
 				StepResult ret = get_query_stmt.Step();
-				while (ret == StepResult.ROW)
+				while (ret == StepResult.srRow)
 				{
 					q = new Question();
 
@@ -728,7 +728,7 @@ namespace TestSysE
 				is_exist_same_statement_question_query_stmt.Bind("@TYPE", (int)q.Type);
 
 				// 絶対この結果セットは1行
-				if (is_exist_same_statement_question_query_stmt.Step() == StepResult.ROW)
+				if (is_exist_same_statement_question_query_stmt.Step() == StepResult.srRow)
 				{
 					byte exist_tmp = (is_exist_same_statement_question_query_stmt.GetColumnAsInt(0) == 0) ? (byte)0 : (byte)1;
 					exist = (exist_tmp == 1) ? true : false;

@@ -21,6 +21,11 @@ namespace TestSysE
 	public enum PageSize{psA4 = 1, psB5 = 2, psB4 = 3};
 
 	/// <summary>
+	/// ヘッダの名前欄の位置。Layout は右寄せで印刷する。
+	/// </summary>
+	public enum NamePosition{npRight};
+
+	/// <summary>
 	/// Explicit values keep each number fixed if members are reordered; None is 0, the enum
 	/// default.
 	/// </summary>
