@@ -656,9 +656,12 @@ namespace TestSysE
 		/// <param name="value"></param>
 		public void SetDifficulty(int value)
 		{
-			// Values outside 0 to 100 are dropped silently. The track bar is not moved here.
+			// Values outside 0 to 100 are dropped silently.
 			if(value >= 0 && value <= 100)
+			{
 				this.difficulty = value;
+				this.DifficultyTrackBar.Value = value;
+			}
 		}
 
 		/// <summary>
@@ -3064,8 +3067,9 @@ namespace TestSysE
 				}
 			}
 			ShowTotalCount( sum );
-			// With zero questions requested, the create button is disabled.
-			if (sum == 0)
+			// With zero questions requested or a reversed page range, the create button is
+			// disabled.
+			if (sum == 0 || page_begin > page_end)
 				createTestButton.Enabled = false;
 			else
 				createTestButton.Enabled = true;

@@ -31,6 +31,8 @@ namespace TestSysE
 		private Random random = new Random();
 		// 設定と問題データベースが読めたら true
 		private bool started = false;
+		// ビューに表示中は true。表示がツールバーに書き戻す値は変更として扱わない。
+		private bool showing = false;
 
 		public TestSysModel()
 		{
@@ -439,7 +441,7 @@ namespace TestSysE
 
 		public void SetTestCount(int count)
 		{
-			if (count != data.TestCount)
+			if (!showing && count != data.TestCount)
 			{
 				data.TestCount = count;
 				ShowTestData();
@@ -448,7 +450,7 @@ namespace TestSysE
 
 		public void SetTrainingSheetMode(bool mode)
 		{
-			if (mode != data.IsTrainingSheet)
+			if (!showing && mode != data.IsTrainingSheet)
 			{
 				data.IsTrainingSheet = mode;
 				Changed();
@@ -694,9 +696,17 @@ namespace TestSysE
 
 		private void ShowTestData()
 		{
-			foreach (TestSysView view in views)
+			showing = true;
+			try
 			{
-				view.ShowTestData(data);
+				foreach (TestSysView view in views)
+				{
+					view.ShowTestData(data);
+				}
+			}
+			finally
+			{
+				showing = false;
 			}
 		}
 
