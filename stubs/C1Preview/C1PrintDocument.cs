@@ -214,12 +214,24 @@ namespace C1.C1Preview
         }
 
         /// <summary>
-        /// Draws one page on a graphics whose origin is the page's top-left corner.
+        /// Draws one page on an image of the given resolution.
         /// </summary>
-        internal void DrawPage(Graphics g, int index)
+        internal Bitmap PageImage(int index, float dpi)
         {
-            g.PageUnit = GraphicsUnit.Pixel;
-            float px = g.DpiX / 25.4f;
+            Bitmap page = new Bitmap((int)(PageSizeMm.Width * dpi / 25.4f), (int)(PageSizeMm.Height * dpi / 25.4f));
+            page.SetResolution(dpi, dpi);
+            using (Graphics g = Graphics.FromImage(page))
+            {
+                g.Clear(Color.White);
+                // Drawn at the 96 dpi that text is measured at, then scaled, so text keeps its size.
+                g.ScaleTransform(dpi / measure.DpiX, dpi / measure.DpiX);
+                DrawPage(g, index, measure.DpiX / 25.4f);
+            }
+            return page;
+        }
+
+        private void DrawPage(Graphics g, int index, float px)
+        {
             float left = Mm(Settings.LeftMargin), top = Mm(Settings.TopMargin);
             using (Pen pen = new Pen(Color.Black, px * 0.3f))
             {
@@ -272,7 +284,12 @@ namespace C1.C1Preview
                 pd.DefaultPageSettings.Landscape = Settings.Landscape;
                 pd.PrintPage += delegate(object sender, PrintPageEventArgs e)
                 {
-                    DrawPage(e.Graphics, page);
+                    // Each page goes to the printer as an image, in hundredths of an inch.
+                    using (Bitmap image = PageImage(page, 200))
+                    {
+                        e.Graphics.PageUnit = GraphicsUnit.Display;
+                        e.Graphics.DrawImage(image, 0, 0, PageSizeMm.Width / 25.4f * 100, PageSizeMm.Height / 25.4f * 100);
+                    }
                     page++;
                     e.HasMorePages = page <= last;
                 };

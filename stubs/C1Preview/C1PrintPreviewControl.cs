@@ -52,13 +52,7 @@ namespace C1.Win.C1Preview
                 int top = 10;
                 for (int i = 0; i < doc.Pages.Count; i++)
                 {
-                    Bitmap page = new Bitmap((int)(doc.PageSizeMm.Width / 25.4f * 96), (int)(doc.PageSizeMm.Height / 25.4f * 96));
-                    page.SetResolution(96, 96);
-                    using (Graphics g = Graphics.FromImage(page))
-                    {
-                        g.Clear(Color.White);
-                        doc.DrawPage(g, i);
-                    }
+                    Bitmap page = doc.PageImage(i, 96);
                     PictureBox box = new PictureBox();
                     box.Image = page;
                     box.SizeMode = PictureBoxSizeMode.AutoSize;
