@@ -292,7 +292,7 @@ public class EditTests
     {
         using (App app = new App(Setup.Cancel))
         {
-            ToolStripItem count = ((ToolStrip)Ui.Find<ToolStrip>(app.Form, "MainToolStrip")).Items["TestCountEdit"];
+            ToolStripItem count = Ui.Find<ToolStrip>(app.Form, "MainToolStrip").Items["TestCountEdit"];
             Assert.False(app.Data.Modified);
             count.Text = "1";
             app.Model.SetTrainingSheetMode(false);
