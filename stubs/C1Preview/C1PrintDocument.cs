@@ -225,13 +225,14 @@ namespace C1.C1Preview
                 g.Clear(Color.White);
                 // Drawn at the 96 dpi that text is measured at, then scaled, so text keeps its size.
                 g.ScaleTransform(dpi / measure.DpiX, dpi / measure.DpiX);
-                DrawPage(g, index, measure.DpiX / 25.4f);
+                DrawPage(g, index);
             }
             return page;
         }
 
-        private void DrawPage(Graphics g, int index, float px)
+        private void DrawPage(Graphics g, int index)
         {
+            float px = measure.DpiX / 25.4f;
             float left = Mm(Settings.LeftMargin), top = Mm(Settings.TopMargin);
             using (Pen pen = new Pen(Color.Black, px * 0.3f))
             {
@@ -245,7 +246,7 @@ namespace C1.C1Preview
                             : cell.Align == AlignHorzEnum.Center ? (cell.Width - text_width) / 2 : 0);
                         foreach (TextRun r in cell.Runs)
                         {
-                            float font_height = r.Font.SizeInPoints / 72f * 25.4f;
+                            float font_height = LineHeightMm(r.Font, 100);
                             g.DrawString(r.Text, r.Font, Brushes.Black, cx * px, (top + row.Y + row.Height - font_height * 1.2f) * px, StringFormat.GenericTypographic);
                             cx += MeasureMm(r.Text, r.Font);
                         }
