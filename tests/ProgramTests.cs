@@ -240,6 +240,30 @@ public class EditTests
     }
 
     [Fact]
+    public void EachPronunciationQuestionGoesInOnce()
+    {
+        using (App app = new App(Setup.Create(1, 20, 2, 1)))
+        {
+            Ui.Find<ComboBox>(app.Form, "QuestionTypesComboBox").SelectedItem = "単語 発音";
+            DataGridView right = Ui.Find<DataGridView>(app.Form, "AllQuestionsGrid");
+            Button add = Ui.Find<Button>(app.Form, "AddQuestionButton");
+            string message = null;
+            Ui.Answer(DialogResult.OK, text => message = text);
+            right.Rows[0].Selected = true;
+            add.PerformClick();
+            right.Rows[1].Selected = true;
+            add.PerformClick();
+            Assert.Null(message);
+            Assert.Equal(2, app.Data[8].Count);
+
+            // The same question again is refused.
+            add.PerformClick();
+            Assert.NotNull(message);
+            Assert.Equal(2, app.Data[8].Count);
+        }
+    }
+
+    [Fact]
     public void DeleteReorderSortAndClearChangeTheLeftGrid()
     {
         using (App app = new App(Setup.Create(1, 10, 2, 5)))
