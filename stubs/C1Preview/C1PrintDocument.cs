@@ -280,8 +280,12 @@ namespace C1.C1Preview
             using (PrintDocument pd = new PrintDocument())
             {
                 pd.PrinterSettings = settings;
+                // The paper is found by its size, in hundredths of an inch and upright, because
+                // Mono lists every CUPS paper as Custom.
+                float w = (Settings.Landscape ? PageSizeMm.Height : PageSizeMm.Width) / 25.4f * 100;
+                float h = (Settings.Landscape ? PageSizeMm.Width : PageSizeMm.Height) / 25.4f * 100;
                 foreach (PaperSize size in settings.PaperSizes)
-                    if (size.Kind == Settings.PaperKind) pd.DefaultPageSettings.PaperSize = size;
+                    if (Math.Abs(size.Width - w) < 5 && Math.Abs(size.Height - h) < 5) pd.DefaultPageSettings.PaperSize = size;
                 pd.DefaultPageSettings.Landscape = Settings.Landscape;
                 pd.PrintPage += delegate(object sender, PrintPageEventArgs e)
                 {
