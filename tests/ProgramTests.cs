@@ -96,6 +96,25 @@ public class StartTests
     }
 
     [Fact]
+    public void HelpContentsHandsTheHelpFileToTheViewer()
+    {
+        string given = Path.GetTempFileName();
+        File.Delete(given);
+        Environment.SetEnvironmentVariable("MONO_HELP_VIEWER", Path.Combine(App.Folder, "helpviewer.sh"));
+        Environment.SetEnvironmentVariable("HELP_VIEWER_OUT", given);
+        using (App app = new App(Setup.Cancel))
+        {
+            Ui.Field<ToolStripMenuItem>(app.Form, "HelpContentToolStripMenuItem").PerformClick();
+            for (int i = 0; i < 100 && !File.Exists(given); i++) System.Threading.Thread.Sleep(50);
+        }
+        string path = File.ReadAllText(given);
+        File.Delete(given);
+        Assert.Equal("testsyse.chm", Path.GetFileName(path));
+        // A compiled HTML Help file begins with "ITSF".
+        Assert.Equal("ITSF", System.Text.Encoding.ASCII.GetString(File.ReadAllBytes(path), 0, 4));
+    }
+
+    [Fact]
     public void DroppingAModifiedTestAsksFirstAndClosingSavesTheWindowSize()
     {
         using (App app = new App(Setup.Create(1, 10, 2, 3)))
