@@ -218,6 +218,20 @@ public class SetupTests
         }
         Assert.Equal(new[] { 3, 8, 4, 30 }, new[] { begin, end, count, rate });
     }
+
+    [Fact]
+    public void AProgressStoppedAtOnceClosesItsDialog()
+    {
+        // As when the selection returns before the progress thread has begun.
+        for (int i = 0; i < 10; i++)
+        {
+            ProgressThread progress = new ProgressThread();
+            progress.Start();
+            progress.Stop();
+        }
+        for (int i = 0; i < 10; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(50); }
+        Assert.Empty(Application.OpenForms.OfType<ProgressDialog>());
+    }
 }
 
 public class EditTests

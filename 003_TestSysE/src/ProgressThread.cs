@@ -32,16 +32,18 @@ namespace TestSysE
 
 		public void Start()
 		{
-			// Each call starts a new thread that runs the same proc instance.
+			// Each call starts a new thread that runs the same proc instance. The flag is cleared
+			// before the thread starts, so a stop that comes before Proc begins is kept.
+			this.proc.RequestStop = false;
 			this.thread = new Thread(new ThreadStart(this.proc.Proc));
 			this.thread.Start();
 		}
 
 		public void Stop()
 		{
-			// Stop only sets the flag and returns at once; it never waits for the thread to
-			// finish.
+			// Sets the flag and waits until the thread has closed its dialog.
 			this.proc.RequestStop = true;
+			this.thread.Join();
 		}
 
 		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)

@@ -7,13 +7,10 @@ namespace TestSysE
 		private bool request_stop;
 
 		/// <summary>
-		/// Blocks this thread, checking every 100 ms; the flag resets on entry, so request stop
-		/// after Proc starts.
+		/// Blocks this thread, checking every 100 ms, until stop is requested.
 		/// </summary>
 		public void Proc()
 		{
-			request_stop = false;
-
 			ProgressDialog dialog = new ProgressDialog();
 			dialog.Show();
 
