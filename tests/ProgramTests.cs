@@ -275,7 +275,8 @@ public class EditTests
     [Fact]
     public void EachPronunciationQuestionGoesInOnce()
     {
-        using (App app = new App(Setup.Create(1, 20, 2, 1)))
+        // No question is selected, so none can share a word with those added.
+        using (App app = new App(Setup.Cancel))
         {
             Ui.Find<ComboBox>(app.Form, "QuestionTypesComboBox").SelectedItem = "単語 発音";
             DataGridView right = Ui.Find<DataGridView>(app.Form, "AllQuestionsGrid");
