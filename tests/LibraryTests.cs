@@ -41,6 +41,12 @@ public class DatabaseTests : IDisposable
         Assert.Equal("日本語", select.GetColumnAsString("s"));
         Assert.Equal(new byte[] { 1, 0, 255 }, select.GetColumnAsBlob("b"));
         Assert.Equal(StepResult.srDone, select.Step());
+
+        // A join whose columns share a name reads the first of them by that name.
+        Statement join = db.Prepare("SELECT a.i, b.i * 2 AS i FROM t a, t b");
+        Assert.Equal(StepResult.srRow, join.Step());
+        Assert.Equal(42, join.GetColumnAsInt("i"));
+        Assert.Equal(84, join.GetColumnAsInt(1));
     }
 
     [Fact]
@@ -65,6 +71,16 @@ public class DatabaseTests : IDisposable
         db.Exec("INSERT INTO t VALUES (1)");
         db.CommitTransaction();
         Assert.Equal(1, Count());
+
+        db.BeginTransaction("named");
+        db.Exec("INSERT INTO t VALUES (2)");
+        db.RollbackTransaction("named");
+        Assert.Equal(1, Count());
+
+        db.BeginTransaction("named");
+        db.Exec("INSERT INTO t VALUES (2)");
+        db.CommitTransaction("named");
+        Assert.Equal(2, Count());
     }
 
     [Fact]

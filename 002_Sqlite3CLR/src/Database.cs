@@ -216,10 +216,10 @@ namespace Sqlite3CLR
         /// </summary>
         public void BeginTransaction(string name)
         {
-            Statement stmt=Prepare("BEGIN TRANSACTION @NAME");
-            stmt.Bind("@NAME",name);
+            // A name is an identifier, which no parameter can stand for, so it is quoted.
+            Statement stmt=Prepare("BEGIN TRANSACTION \""+name.Replace("\"","\"\"")+"\"");
             ExecLoop(stmt);
-
+            if(stmt!=null) stmt.Dispose();
         }
 
         /// <summary>
@@ -238,10 +238,10 @@ namespace Sqlite3CLR
         /// </summary>
         public void CommitTransaction(string name)
         {
-            Statement stmt=Prepare("COMMIT TRANSACTION @NAME");
-            stmt.Bind("@NAME",name);
+            // A name is an identifier, which no parameter can stand for, so it is quoted.
+            Statement stmt=Prepare("COMMIT TRANSACTION \""+name.Replace("\"","\"\"")+"\"");
             ExecLoop(stmt);
-
+            if(stmt!=null) stmt.Dispose();
         }
 
         /// <summary>
@@ -260,10 +260,10 @@ namespace Sqlite3CLR
         /// </summary>
         public void RollbackTransaction(string name)
         {
-            Statement stmt=Prepare("ROLLBACK TRANSACTION @NAME");
-            stmt.Bind("@NAME",name);
+            // A name is an identifier, which no parameter can stand for, so it is quoted.
+            Statement stmt=Prepare("ROLLBACK TRANSACTION \""+name.Replace("\"","\"\"")+"\"");
             ExecLoop(stmt);
-
+            if(stmt!=null) stmt.Dispose();
         }
 
         /// <summary>

@@ -107,9 +107,9 @@ namespace Sqlite3CLR
                 // the String constructor copies up to the terminator. The copy matters because the
                 // native pointer lives only as long as the statement.
                 string cname=new String((char*)NativeMethods.sqlite3_column_name16(this.stmt,i));
-                // Hashtable.Add throws ArgumentException on a repeated key, so a result with two
-                // columns of the same name fails here, during construction.
-                this.column_names.Add(cname,i);
+                // A name repeated in the result, as in a join, keeps the first column's index.
+                if(!this.column_names.ContainsKey(cname))
+                    this.column_names.Add(cname,i);
             }
         }
 
