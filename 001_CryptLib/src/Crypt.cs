@@ -107,28 +107,32 @@ public class Crypt : IDisposable {
   int block_size = transformer.InputBlockSize * 1000;
   
   FileStream input_stream = new FileStream(src_filename, FileMode.Open, FileAccess.Read);
-  // FileMode.Create overwrites an existing destination file.
-  FileStream output_stream = new FileStream(dst_filename, FileMode.Create, FileAccess.Write);
+  FileStream output_stream = null;
+  // The finally closes both files, also when a create, read or write fails.
+  try {
+   // FileMode.Create overwrites an existing destination file.
+   output_stream = new FileStream(dst_filename, FileMode.Create, FileAccess.Write);
   
-  CryptoStream crypt_stream = new CryptoStream(output_stream, transformer, CryptoStreamMode.Write);
+   CryptoStream crypt_stream = new CryptoStream(output_stream, transformer, CryptoStreamMode.Write);
   
-  byte[] buffer = new byte[block_size];
-  int bytes_read;
+   byte[] buffer = new byte[block_size];
+   int bytes_read;
   
-  bytes_read = input_stream.Read(buffer, 0, block_size);
-  if (bytes_read > 0) {
-   do {
-    crypt_stream.Write(buffer, 0, bytes_read);
+   bytes_read = input_stream.Read(buffer, 0, block_size);
+   if (bytes_read > 0) {
+    do {
+     crypt_stream.Write(buffer, 0, bytes_read);
     
-    bytes_read = input_stream.Read(buffer, 0, block_size);
-   } while (bytes_read > 0);
+     bytes_read = input_stream.Read(buffer, 0, block_size);
+    } while (bytes_read > 0);
+   }
+   // The CryptoStream must be closed before output_stream so the final padded block reaches the
+   // file.
+   crypt_stream.Close();
+  } finally {
+   if (output_stream != null) output_stream.Close();
+   input_stream.Close();
   }
-  // The CryptoStream must be closed before output_stream so the final padded block reaches the
-  // file.
-  crypt_stream.Close();
-  
-  output_stream.Close();
-  input_stream.Close();
  }
  
  public void DecryptFile(string src_filename, string dst_filename) {
@@ -141,26 +145,30 @@ public class Crypt : IDisposable {
   int block_size = transformer.InputBlockSize * 1000;
   
   FileStream input_stream = new FileStream(src_filename, FileMode.Open, FileAccess.Read);
-  FileStream output_stream = new FileStream(dst_filename, FileMode.Create, FileAccess.Write);
+  FileStream output_stream = null;
+  // The finally closes both files, also when a wrong key or corrupt data fails the padding check.
+  try {
+   output_stream = new FileStream(dst_filename, FileMode.Create, FileAccess.Write);
   
-  // Reading through the CryptoStream removes the padding, and Read returns 0 once the input is
-  // used up.
-  CryptoStream crypt_stream = new CryptoStream(input_stream, transformer, CryptoStreamMode.Read);
+   // Reading through the CryptoStream removes the padding, and Read returns 0 once the input is
+   // used up.
+   CryptoStream crypt_stream = new CryptoStream(input_stream, transformer, CryptoStreamMode.Read);
   
-  byte[] buffer = new byte[block_size];
-  int bytes_read;
+   byte[] buffer = new byte[block_size];
+   int bytes_read;
   
-  bytes_read = crypt_stream.Read(buffer, 0, block_size);
-  if (bytes_read > 0) {
-   do {
-    output_stream.Write(buffer, 0, bytes_read);
+   bytes_read = crypt_stream.Read(buffer, 0, block_size);
+   if (bytes_read > 0) {
+    do {
+     output_stream.Write(buffer, 0, bytes_read);
     
-    bytes_read = crypt_stream.Read(buffer, 0, block_size);
-   } while (bytes_read > 0);
+     bytes_read = crypt_stream.Read(buffer, 0, block_size);
+    } while (bytes_read > 0);
+   }
+  } finally {
+   if (output_stream != null) output_stream.Close();
+   input_stream.Close();
   }
-  
-  output_stream.Close();
-  input_stream.Close();
  }
  
  protected virtual void Dispose(bool disposing) {
