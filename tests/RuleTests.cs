@@ -40,4 +40,19 @@ public class RuleTests
             Assert.Equal("りんご", bank.GetQuestions()[0].QuestionStatement);
         }
     }
+
+    [Fact]
+    public void AFailedCommitOrDeleteThrows()
+    {
+        string path = Path.GetTempFileName();
+        using (TestDataDb bank = new TestDataDb())
+        {
+            bank.CreateNewDb(path);
+            // No transaction was begun, so there is nothing to commit.
+            Assert.Throws<TestSysException>(() => bank.CommitTransaction());
+            bank.Close();
+            Assert.Throws<TestSysException>(() => bank.DeleteQuestionByWord("apple", 2));
+        }
+        File.Delete(path);
+    }
 }

@@ -80,6 +80,9 @@ namespace TestSysE
 		/// </summary>
 		private void InitQueries()
 		{
+			// 1件登録用は AddQuestion が初回に用意するので、新しい接続で作り直させる
+			add_query_stmt = null;
+
 			// 問題を1問取得
 			string query = "SELECT word, page, number, level, type, question, "
 				+ " choice1, choice2, choice3, choice4, answer, word_number "
@@ -212,7 +215,7 @@ namespace TestSysE
 			}
 			catch (DatabaseException ex)
 			{
-				new TestSysException(ex.Message);
+				throw new TestSysException(ex.Message);
 			}
 
 			recalc_words_count_required = false;
@@ -516,7 +519,7 @@ namespace TestSysE
 			}
 			catch (DatabaseException ex)
 			{
-				new TestSysException(ex.Message);
+				throw new TestSysException(ex.Message);
 			}
 		}
 
@@ -580,7 +583,7 @@ namespace TestSysE
 			}
 			catch (DatabaseException ex)
 			{
-				new TestSysException(ex.Message);
+				throw new TestSysException(ex.Message);
 			}
 
 			return q;
@@ -736,7 +739,7 @@ namespace TestSysE
 			}
 			catch (DatabaseException ex)
 			{
-				new TestSysException(ex.Message);
+				throw new TestSysException(ex.Message);
 			}
 
 			return exist;
@@ -753,7 +756,7 @@ namespace TestSysE
 			}
 			catch (DatabaseException ex)
 			{
-				new TestSysException(ex.Message);
+				throw new TestSysException(ex.Message);
 			}
 		}
 
@@ -768,7 +771,7 @@ namespace TestSysE
 			}
 			catch (DatabaseException ex)
 			{
-				new TestSysException(ex.Message);
+				throw new TestSysException(ex.Message);
 			}
 		}
 
@@ -783,7 +786,7 @@ namespace TestSysE
 			}
 			catch (DatabaseException ex)
 			{
-				new TestSysException(ex.Message);
+				throw new TestSysException(ex.Message);
 			}
 		}
 
