@@ -37,10 +37,21 @@ public class StartTests
     [Fact]
     public void StartShowsTheBookAndItsTypesAndOpensTheSetup()
     {
-        bool setup_shown = false;
-        using (App app = new App(dlg => { setup_shown = true; Setup.Cancel(dlg); }))
+        bool setup_shown = false, rate_misplaced = false;
+        using (App app = new App(dlg =>
+        {
+            setup_shown = true;
+            // The plus rate covers no count box, and the preview does not cover it.
+            GroupBox rate = Ui.Find<GroupBox>(dlg, "DifficultyGroup");
+            foreach (NumericUpDown c in Ui.Field<NumericUpDown[]>(dlg, "question_counts_control"))
+                if (c != null && rate.Bounds.IntersectsWith(c.Bounds)) rate_misplaced = true;
+            Control.ControlCollection panel = rate.Parent.Controls;
+            if (panel.GetChildIndex(Ui.Find<Panel>(dlg, "PreviewPicBoxPanel")) < panel.GetChildIndex(rate)) rate_misplaced = true;
+            Setup.Cancel(dlg);
+        }))
         {
             Assert.True(setup_shown);
+            Assert.False(rate_misplaced);
             Assert.EndsWith(" - " + App.BOOK_TITLE, app.Form.Text);
             ComboBox types = Ui.Find<ComboBox>(app.Form, "QuestionTypesComboBox");
             Assert.Equal(10, types.Items.Count);
@@ -197,6 +208,33 @@ public class SetupTests
             Assert.Equal(0, app.Data.PageBegin);
             Assert.Empty(app.Data[2]);
         }
+    }
+
+    [Fact]
+    public void APhraseBookKeepsTheCountOfTheChosenVariant()
+    {
+        // Page 1 of a phrase book holds three questions of type 30 and one of type 10, which
+        // share a count box; "選択肢あり" gives it to type 30.
+        string tsv = Path.GetTempFileName(), path = Path.GetTempFileName();
+        string[] lines = new string[4];
+        for (int i = 0; i < 4; i++)
+            lines[i] = string.Join("\t", "word" + i, "1", i.ToString(), "0", i < 3 ? "30" : "10", "statement" + i, "a", "b", "c", "d", "a", i.ToString());
+        File.WriteAllLines(tsv, lines);
+        MakeSampleBank.Main(new string[] { tsv, path });
+        int count = 0;
+        using (TestDataDb bank = new TestDataDb())
+        using (QuestionSetupDialog dlg = new QuestionSetupDialog())
+        {
+            bank.Open(path);
+            dlg.SetTestDataDb(bank);
+            dlg.SetBookType(BookType.btPhrase);
+            dlg.SetQuestionCount(30, 3);
+            Ui.When<QuestionSetupDialog>(d => { count = d.GetQuestionCount(30); Setup.Cancel(d); });
+            dlg.ShowDialog();
+        }
+        File.Delete(tsv);
+        File.Delete(path);
+        Assert.Equal(3, count);
     }
 
     [Fact]

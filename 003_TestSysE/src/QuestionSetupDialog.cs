@@ -706,6 +706,7 @@ namespace TestSysE
 			Graphics g = questionTypesPanel.CreateGraphics();
 			// Draws at once with a fresh Graphics. Paint events draw the same picture again later.
 			DrawQuestionTypesPanelGraphic(g);
+			g.Dispose();
 
 			// 問題出題個数が合理的でなければ初期化する
 			foreach (int val in question_counts)
@@ -1073,7 +1074,11 @@ namespace TestSysE
 				// LoadPreview returns null when the file is missing or unreadable. The box is then
 				// shown blank.
 				Image p = (Image) LoadPreview( index );
+				// The image shown before is released, so its file is no longer held open.
+				Image shown = PreviewPicBox.Image;
 				PreviewPicBox.Image = p;
+				if ( shown != null )
+					shown.Dispose();
 				if ( p != null )
 				{
 					Size pboxsize = PreviewPicBox.ClientSize;
@@ -1369,9 +1374,11 @@ namespace TestSysE
 			PreviewLabel.Text = "問題プレビュー\n(青文字をクリックすると表示されます)";
 			PreviewLabel.Left = TotalCountLabel.Left;
 			PreviewLabel.Top = PreviewPicBoxPanel.Top - 5 - PreviewLabel.Height;
-			// Right-aligns the difficulty box with the preview picture.
-			DifficultyGroup.Left = PreviewPicBox.Right - DifficultyGroup.Width;
+			// Right-aligns the difficulty box with the preview picture, whose edge is relative to
+			// its panel, and puts it in front of the preview, which it overlaps.
+			DifficultyGroup.Left = PreviewPicBoxPanel.Left + PreviewPicBox.Right - DifficultyGroup.Width;
 			DifficultyGroup.Top = 78;
+			DifficultyGroup.BringToFront();
 			// 標準的な高さ 22
 			// 単語の問題
 			rc = new System.Drawing.Rectangle(110, 22, 110, 22);
@@ -1473,7 +1480,7 @@ namespace TestSysE
 		{
 			// ペン、ブラシの宣言
 			Pen pen = new Pen( System.Drawing.Color.Black );
-			// Pens, brushes and fonts are created on every paint and are not disposed here.
+			// Pens, brushes and fonts are created on every paint and disposed at the end.
 			Brush kurowaku = new SolidBrush( System.Drawing.Color.Black );
 
 			Brush white = new SolidBrush( System.Drawing.Color.White );
@@ -2339,6 +2346,9 @@ namespace TestSysE
 			ssq[17] = temp;
 
 			g.DrawRectangles( pen, ssq );
+			// 描画が終わったペン、ブラシ、フォント、書式を解放する
+			pen.Dispose(); kurowaku.Dispose(); white.Dispose(); maroon.Dispose(); pitch.Dispose(); gray.Dispose();
+			font_L.Dispose(); font_M.Dispose(); font_S.Dispose(); sfv.Dispose(); sf.Dispose(); sf2.Dispose();
 		}
 
 		/// <summary>
@@ -2746,6 +2756,9 @@ namespace TestSysE
 				);
 			ssq[7] = temp;
 			g.DrawRectangles( pen, ssq );
+			// 描画が終わったペン、ブラシ、フォント、書式を解放する
+			pen.Dispose(); kurowaku.Dispose(); white.Dispose(); maroon.Dispose(); pitch.Dispose(); gray.Dispose();
+			font_L.Dispose(); font_M.Dispose(); font_S.Dispose(); sfv.Dispose(); sf.Dispose(); sf2.Dispose();
 		}
 		
 		/// <summary>
@@ -2948,7 +2961,9 @@ namespace TestSysE
 									continue;
 								break;
 							case 10:
-								if( Type_9_10_Check != null && Type_9_10_Check.Checked )
+								// Type 10 has the control only while neither checkbox is on.
+								if( (Type_9_10_Check != null && Type_9_10_Check.Checked) ||
+									(Type_9_30_Check != null && Type_9_30_Check.Checked) )
 									continue;
 								i = 9;
 								break;
