@@ -531,6 +531,33 @@ public class PrintTests
     }
 
     [Fact]
+    public void AHalfAnswerBoxEndsAtTheRightMargin()
+    {
+        // A type 21 question has its text on a whole row and a half-width box on the next row,
+        // at the right.
+        TestData data = new TestData();
+        data.BookTitle = App.BOOK_TITLE;
+        Question q = new Question();
+        q.Word = "apple";
+        q.Type = QuestionType.SW_EJ_Anaume;
+        q.QuestionStatement = "I ate an apple.";
+        data[21].Add(q);
+        data.PrintAnswer = false;
+        C1PrintDocument document = null;
+        using (Layout layout = new Layout())
+        {
+            layout.SetQuestionTypes(new Dictionary<int, string> { { 21, "和訳の空所補充" } }, new Dictionary<int, string> { { 21, "和訳を完成させなさい。" } });
+            layout.Data = data;
+            Ui.When<TestSysPrintPreviewDialog>(dlg => { document = dlg.Document; dlg.Close(); });
+            layout.PrintPreview();
+        }
+        C1PageSettings page = document.PageLayout.PageSettings;
+        RenderArea row = (RenderArea)((RenderArea)document.Body.Children.Last()).Children.Last();
+        double box_end = row.Style.Padding.Left.Value + row.Children[0].Width.Value;
+        Assert.Equal(page.Width.Value - page.LeftMargin.Value - page.RightMargin.Value, box_end, 3);
+    }
+
+    [Fact]
     public void ATrainingSheetHasThreeAnswerBoxesAQuestion()
     {
         using (App app = new App(Setup.Create(1, 10, 2, 2, 5, 2)))

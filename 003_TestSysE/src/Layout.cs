@@ -310,6 +310,9 @@ namespace TestSysE
 
 				// 文頭に問題番号が入るので、問題の左側に 3 文字分の幅を取る
 				Unit left_height = new Unit(3, UnitTypeEnum.Em);
+				// The same width in mm, for subtracting from widths in mm: 3em of the font size in
+				// points.
+				double left_height_mm = left_height.Value * data.FontSize / 72.0 * 25.4;
 
 				Unit tmp_unit = new Unit();
 
@@ -412,7 +415,7 @@ namespace TestSysE
 											// S, M and L put the box on the same row as the text.
 											// The text width is what remains after the number
 											// column, the box and a 10mm gap.
-											mon_width = (Unit)(tmp - left_height.Value - mr_unit.Value);
+											mon_width = (Unit)(tmp - left_height_mm - mr_unit.Value);
 										}
 										break;
 									// HALF and FULL give the text the whole row. Clearing
@@ -420,7 +423,7 @@ namespace TestSysE
 									default:
 										{
 											Unit mr_unit = new Unit(10, UnitTypeEnum.Mm);
-											double tmp = body_width_d.Value - left_height.Value;
+											double tmp = body_width_d.Value - left_height_mm;
 											mon_width = (Unit)(tmp - mr_unit.Value);
 											answer_box = false;
 										}
@@ -647,14 +650,14 @@ namespace TestSysE
 										if ( answer_box_size == AnswerBoxSizeEnum.HALF )
 										{
 											// HALF overflow: the box row starts after a left
-											// padding of body width minus the box width.
+											// padding of body width minus the box width, and the
+											// box fills the rest of the row.
 											RenderArea area1 = new RenderArea();
 											area1.Width = "parent.width";
 											Unit mr1 = (Unit)(body_width_d.Value - answer_box_width.Value);
 											area1.Style.Padding.Left = mr1;
 
-											Unit mr_unit = new Unit(12, UnitTypeEnum.Mm);
-											Unit ans_width = (Unit)(body_width_d.Value - mr_unit.Value);
+											Unit ans_width = (Unit)(body_width_d.Value - mr1.Value);
 											ps3.Width = ans_width;
 											area1.Children.Add(ps3);
 											area0.Children.Add(area1);
@@ -1403,7 +1406,8 @@ namespace TestSysE
 				pdoc.Print(pdlg.PrinterSettings, true);
 				Application.UseWaitCursor = false;
 			}
-			catch ( TestSysException excep )
+			// A printer error is shown like a layout error, and the wait cursor goes.
+			catch ( Exception excep )
 			{
 				Application.UseWaitCursor = false;
 				TestSysECommon.ShowError(excep.Message);
@@ -1642,6 +1646,12 @@ namespace TestSysE
 		/// Disposeメソッドで呼ばれればtrue。 デストラクターでの呼び出しならfalse。
 		protected virtual void Dispose(bool disposing)
 		{
+			// 使い回していたプレビューダイアログを解放する
+			if ( disposing && preview_dialog != null )
+			{
+				preview_dialog.Dispose();
+				preview_dialog = null;
+			}
 		}
 
 		/// IDisposable実装
