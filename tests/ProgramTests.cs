@@ -270,6 +270,23 @@ public class SetupTests
         for (int i = 0; i < 10; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(50); }
         Assert.Empty(Application.OpenForms.OfType<ProgressDialog>());
     }
+
+    [Fact]
+    public void AProgressDialogHandlesItsMessagesWhileItShows()
+    {
+        ProgressThread progress = new ProgressThread();
+        progress.Start();
+        ProgressDialog dialog = null;
+        while (dialog == null)
+        {
+            System.Threading.Thread.Sleep(10);
+            dialog = Application.OpenForms.OfType<ProgressDialog>().FirstOrDefault();
+        }
+        IAsyncResult handled = dialog.BeginInvoke(new MethodInvoker(delegate { }));
+        bool answered = handled.AsyncWaitHandle.WaitOne(2000);
+        progress.Stop();
+        Assert.True(answered);
+    }
 }
 
 public class EditTests

@@ -1,4 +1,5 @@
 using System.Threading;
+using System.Windows.Forms;
 
 namespace TestSysE
 {
@@ -7,7 +8,8 @@ namespace TestSysE
 		private bool request_stop;
 
 		/// <summary>
-		/// Blocks this thread, checking every 100 ms, until stop is requested.
+		/// Blocks this thread, checking every 100 ms, until stop is requested. The dialog's messages
+		/// are handled at each check, since no message loop runs on this thread.
 		/// </summary>
 		public void Proc()
 		{
@@ -18,6 +20,7 @@ namespace TestSysE
 			{
 				do
 				{
+					Application.DoEvents();
 					Thread.Sleep(100);
 
 				}while(!request_stop);
