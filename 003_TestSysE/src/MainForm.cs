@@ -255,7 +255,8 @@ namespace TestSysE
 						if (i >= 0 && i < test_data.get_RealQuestionsCount(type)) {
 							model.ReOrderQuestion(q, i);
 						}
-					} catch (Exception) {
+					} catch (Exception ex) {
+						TestSysECommon.ShowError(ex.Message);
 					}
 				}
 			}
@@ -472,9 +473,8 @@ namespace TestSysE
 		public virtual void SetQuestionTypes(Dictionary<int,string> l, Dictionary<int,string> s) {
 			if (l != null) {
 				this.labels = l;
-				// SelectedText is the highlighted edit text, not the selected item, so on a
-				// DropDownList box this is usually empty and the match below rarely hits.
-				string curr_sel = QuestionTypesComboBox.SelectedText;
+				// The chosen type is kept if it is still among the labels.
+				string curr_sel = (string)QuestionTypesComboBox.SelectedItem;
 				QuestionTypesComboBox.Items.Clear();
 				bool c;
 				QuestionsOrder o = new QuestionsOrder();
@@ -486,7 +486,7 @@ namespace TestSysE
 					if (l.ContainsKey(i)) {
 						QuestionTypesComboBox.Items.Add(l[i]);
 						if (l[i] == curr_sel) {
-							QuestionTypesComboBox.SelectedText = l[i];
+							QuestionTypesComboBox.SelectedItem = l[i];
 							c = true;
 						}
 					}
@@ -765,12 +765,14 @@ namespace TestSysE
 			string s = TestCountEdit.Text;
 			if (s != string.Empty) {
 				try {
-					// Convert.ToInt32 can also throw OverflowException for very long digit
-					// strings, which is not caught here; only FormatException clears the box.
+					// A digit string too long for an int clears the box like one that is no number.
 					int i = Convert.ToInt32(s);
 					model.SetTestCount(i);
 				} 
 				catch (FormatException) {
+					TestCountEdit.Text = string.Empty;
+				}
+				catch (OverflowException) {
 					TestCountEdit.Text = string.Empty;
 				}
 			}

@@ -207,8 +207,9 @@ namespace TestSysE {
 		private void ParsePageInfoElement(XmlElement ele)
 		{
 			page_size = (PageSize)GetIntValue(ele.Attributes[PAGESIZE_ATTR], (int)page_size);
-			// Dividing by 10 undoes the tenths used when saving: "105" becomes 10.5.
-			font_size = GetSingleValue(ele.Attributes[FONTSIZE_ATTR], font_size) / 10;
+			// Dividing by 10 undoes the tenths used when saving: "105" becomes 10.5. The current
+			// size is passed in tenths too, so a missing or bad value keeps it.
+			font_size = GetSingleValue(ele.Attributes[FONTSIZE_ATTR], font_size * 10) / 10;
 			lines_count = GetIntValue(ele.Attributes[LINES_COUNT_ATTR], lines_count);
 		}
 

@@ -275,6 +275,13 @@ namespace TestSysE
 				str = string.Format( "設定の読み込みに失敗しました。{0}", lastErrorException.Message );
 				throw new TestSysException( "[ユーザー設定エラー] " + str );
 			}
+			finally
+			{
+				if ( regkey != null )
+				{
+					regkey.Close();
+				}
+			}
 		}
 
 		/// <summary>
@@ -344,6 +351,13 @@ namespace TestSysE
 				lastErrorException = e;
 				string s = string.Format( "設定の保存に失敗しました。{0}", lastErrorException.Message );
 				throw new TestSysException( "[ユーザー設定エラー] " + s );
+			}
+			finally
+			{
+				if ( regkey != null )
+				{
+					regkey.Close();
+				}
 			}
 		}
 
