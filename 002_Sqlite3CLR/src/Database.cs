@@ -217,9 +217,7 @@ namespace Sqlite3CLR
         public void BeginTransaction(string name)
         {
             // A name is an identifier, which no parameter can stand for, so it is quoted.
-            Statement stmt=Prepare("BEGIN TRANSACTION \""+name.Replace("\"","\"\"")+"\"");
-            ExecLoop(stmt);
-            if(stmt!=null) stmt.Dispose();
+            Exec("BEGIN TRANSACTION \""+name.Replace("\"","\"\"")+"\"");
         }
 
         /// <summary>
@@ -239,9 +237,7 @@ namespace Sqlite3CLR
         public void CommitTransaction(string name)
         {
             // A name is an identifier, which no parameter can stand for, so it is quoted.
-            Statement stmt=Prepare("COMMIT TRANSACTION \""+name.Replace("\"","\"\"")+"\"");
-            ExecLoop(stmt);
-            if(stmt!=null) stmt.Dispose();
+            Exec("COMMIT TRANSACTION \""+name.Replace("\"","\"\"")+"\"");
         }
 
         /// <summary>
@@ -261,9 +257,7 @@ namespace Sqlite3CLR
         public void RollbackTransaction(string name)
         {
             // A name is an identifier, which no parameter can stand for, so it is quoted.
-            Statement stmt=Prepare("ROLLBACK TRANSACTION \""+name.Replace("\"","\"\"")+"\"");
-            ExecLoop(stmt);
-            if(stmt!=null) stmt.Dispose();
+            Exec("ROLLBACK TRANSACTION \""+name.Replace("\"","\"\"")+"\"");
         }
 
         /// <summary>
