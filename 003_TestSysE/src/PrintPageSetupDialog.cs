@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Sqlite3CLR;
-using System.Runtime.InteropServices;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
@@ -508,11 +506,9 @@ namespace TestSysE {
 		}
 
 		public bool PrintTestCount {
-			[return: MarshalAs(UnmanagedType.U1)]
 			get {
 				return print_test_count;
 			}
-			[param: MarshalAs(UnmanagedType.U1)]
 			set {
 				print_test_count = value;
 				this.TestCountCheck.Checked = value;
@@ -535,11 +531,9 @@ namespace TestSysE {
 		}
 
 		public bool PrintBookTitle {
-			[return: MarshalAs(UnmanagedType.U1)]
 			get {
 				return print_book_title;
 			}
-			[param: MarshalAs(UnmanagedType.U1)]
 			set {
 				print_book_title = value;
 				this.BookTitleCheck.Checked = value;
@@ -557,11 +551,9 @@ namespace TestSysE {
 		}
 
 		public bool PrintPageRange {
-			[return: MarshalAs(UnmanagedType.U1)]
 			get {
 				return print_page_range;
 			}
-			[param: MarshalAs(UnmanagedType.U1)]
 			set {
 				print_page_range = value;
 				this.PageRangeCheck.Checked = value;
@@ -569,11 +561,9 @@ namespace TestSysE {
 		}
 
 		public bool PrintAnswer {
-			[return: MarshalAs(UnmanagedType.U1)]
 			get {
 				return print_answer;
 			}
-			[param: MarshalAs(UnmanagedType.U1)]
 			set {
 				print_answer = value;
 				this.AnswerCheck.Checked = value;
@@ -581,11 +571,9 @@ namespace TestSysE {
 		}
 
 		public bool PrintPageNumber {
-			[return: MarshalAs(UnmanagedType.U1)]
 			get {
 				return print_page_number;
 			}
-			[param: MarshalAs(UnmanagedType.U1)]
 			set {
 				print_page_number = value;
 				this.PageNumberCheck.Checked = value;
@@ -593,11 +581,9 @@ namespace TestSysE {
 		}
 
 		public bool PrintWordNumber {
-			[return: MarshalAs(UnmanagedType.U1)]
 			get {
 				return print_word_number;
 			}
-			[param: MarshalAs(UnmanagedType.U1)]
 			set {
 				print_word_number = value;
 				this.WordNumberCheck.Checked = value;
@@ -609,25 +595,21 @@ namespace TestSysE {
 		/// already had.
 		/// </summary>
 		public bool WordNumberEnabled {
-			[return: MarshalAs(UnmanagedType.U1)]
 			get {
 				return this.WordNumberCheck.Visible;
 			}
-			[param: MarshalAs(UnmanagedType.U1)]
 			set {
 				this.WordNumberCheck.Visible = value;
 			}
 		}
     
 		public bool PrintQuestionPageNumber {
-			[return: MarshalAs(UnmanagedType.U1)]
 			get {
 				return print_question_page_number;
 			}
 			// Only the check box is set here. The field follows through
 			// QuestionPageNumberCheck_CheckedChanged, which runs only when Checked actually
 			// changes.
-			[param: MarshalAs(UnmanagedType.U1)]
 			set {
 				this.QuestionPageNumberCheck.Checked = value;
 			}
@@ -637,11 +619,9 @@ namespace TestSysE {
 		/// This only hides or shows the check box. The stored flag keeps its value.
 		/// </summary>
 		public bool QuestionPageNumberEnabled {
-			[return: MarshalAs(UnmanagedType.U1)]
 			get {
 				return this.QuestionPageNumberCheck.Visible;
 			}
-			[param: MarshalAs(UnmanagedType.U1)]
 			set {
 				this.QuestionPageNumberCheck.Visible = value;
 			}
@@ -729,7 +709,7 @@ namespace TestSysE {
 		/// On the disposing path the components are released first, and the finally block makes
 		/// sure the base form is still disposed if that step throws.
 		/// </summary>
-		protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing) {
+		protected override void Dispose(bool disposing) {
 			if (disposing) {
 				try {
 					this.im();

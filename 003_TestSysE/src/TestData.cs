@@ -7,8 +7,6 @@ using System.Collections.Generic;
 using System.Xml;
 
 namespace TestSysE {
-	using length_t = System.Int32;
-
 	/// <summary>
 	/// Holds one test's question set and print settings, and reads and writes them as one XML file.
 	/// Questions live in 31 lists indexed by the integer value of their QuestionType.

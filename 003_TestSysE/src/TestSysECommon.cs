@@ -1,6 +1,4 @@
 using System.Windows.Forms;
-using C1.C1Preview;
-using C1.Win.C1Preview;
 
 namespace TestSysE
 {

@@ -1,7 +1,6 @@
 using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
-using System.Runtime.InteropServices;
 using C1.Win.C1Preview;
 using C1.C1Preview;
 
@@ -100,7 +99,7 @@ namespace TestSysE
 			get { return (C1PrintDocument)PreviewControl.Document; }
 		}
 		
-		protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+		protected override void Dispose(bool disposing)
 		{
 			if (disposing)
 			{

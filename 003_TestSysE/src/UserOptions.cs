@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Runtime.CompilerServices;
-using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using Microsoft.Win32;
 
@@ -112,7 +111,7 @@ namespace TestSysE
 		/// <summary>
 		/// Booleans are stored as DWords. Any nonzero value reads as true.
 		/// </summary>
-		private bool RegGetBoolean( RegistryKey regkey, string name, [MarshalAs(UnmanagedType.U1)] bool default_value )
+		private bool RegGetBoolean( RegistryKey regkey, string name, bool default_value )
 		{
 			bool b = default_value;
 
@@ -139,7 +138,7 @@ namespace TestSysE
 		{
 			regkey.SetValue( name, value, RegistryValueKind.DWord );
 		}
-		private void RegSetBoolean( RegistryKey regkey, string name, [MarshalAs(UnmanagedType.U1)] bool value )
+		private void RegSetBoolean( RegistryKey regkey, string name, bool value )
 		{
 			regkey.SetValue( name, value, RegistryValueKind.DWord );
 		}
