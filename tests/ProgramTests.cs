@@ -446,7 +446,7 @@ public class FileTests
             TestData test = app.Data;
             Assert.Equal(path, test.Filename);
             Assert.Equal(words, test[2].Concat(test[22]).Select(q => q.Word).ToList());
-            Assert.Equal(new[] { 2, 9, 4, 2, 4 }, new[] { test.PageBegin, test.PageEnd, test.get_QuestionsCount(2), test.get_QuestionsCount(22), test.TestCount });
+            Assert.Equal(new[] { 2, 9, 4, 2, 4 }, new[] { test.PageBegin, test.PageEnd, test.GetQuestionsCount(2), test.GetQuestionsCount(22), test.TestCount });
             Assert.True(test.IsTrainingSheet);
             Assert.Equal(PageSize.psB5, test.PrintPageSize);
             Assert.False(test.PrintAnswer, "answers");

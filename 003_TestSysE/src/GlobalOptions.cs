@@ -209,7 +209,7 @@ namespace TestSysE
 			get { return question_labels.Length; }
 		}
 
-		public String get_QuestionStatement( int i )
+		public String GetQuestionStatement( int i )
 		{
 			if ( 0 <= i && i < question_statements.Length )
 			{

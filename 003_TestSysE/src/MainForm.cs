@@ -252,7 +252,7 @@ namespace TestSysE
 						i = test_data[type].IndexOf(q) + count;
 						// Target must stay within the same type's questions: with 4 questions,
 						// index 2 moved by +3 gives 5, which is ignored.
-						if (i >= 0 && i < test_data.get_RealQuestionsCount(type)) {
+						if (i >= 0 && i < test_data.GetRealQuestionsCount(type)) {
 							model.ReOrderQuestion(q, i);
 						}
 					} catch (Exception ex) {
@@ -374,9 +374,9 @@ namespace TestSysE
 				// need (3+1)+(2+1) = 7 rows. A type with zero questions gets no heading row at
 				// all.
 				for (i = 1; i <= (int)QuestionType.PW_JE_Anaume_Sentaku; i++) {
-					if (data.get_RealQuestionsCount(i) > 0) {
+					if (data.GetRealQuestionsCount(i) > 0) {
 						// 見出し用の行数を増やす
-						rows += data.get_RealQuestionsCount(i) + 1;
+						rows += data.GetRealQuestionsCount(i) + 1;
 					}
 				}
 
@@ -404,7 +404,7 @@ namespace TestSysE
 				directions_num = 1;
 
 				for (i = 1; i <= (int)QuestionType.PW_JE_Anaume_Sentaku; i++) {
-					if (data.get_RealQuestionsCount(i) > 0) {
+					if (data.GetRealQuestionsCount(i) > 0) {
 						string s;
 						// 見出しを表示
 						row_values[0] = "";
@@ -424,8 +424,8 @@ namespace TestSysE
 						// indexes of rows that exist.
 						is_question_line[directions_num - 1] = false;
 						directions_num += 1;
-						for (h = 0; h < data.get_RealQuestionsCount(i); h++) {
-							q = data.get_Question(i, h);
+						for (h = 0; h < data.GetRealQuestionsCount(i); h++) {
+							q = data.GetQuestion(i, h);
 							int type = (int)q.Type;
 							row_values[0] = GetDupMarkOtherType(q.Word, type);
 							s = MakeQuestionSentence(q);

@@ -530,7 +530,7 @@ namespace TestSysE {
 			}
 		}
 
-		public int get_RealQuestionsCount(int i)
+		public int GetRealQuestionsCount(int i)
 		{
 			if(i<questions.Length && i>=0) {
 				return questions[i].Count;
@@ -541,9 +541,9 @@ namespace TestSysE {
 
 		/// <summary>
 		/// Returns the wanted count for a type, not the number of questions held;
-		/// get_RealQuestionsCount gives that.
+		/// GetRealQuestionsCount gives that.
 		/// </summary>
-		public int get_QuestionsCount(int i)
+		public int GetQuestionsCount(int i)
 		{
 			if(i<questions_count.Length && i>=0) {
 				return questions_count[i];
@@ -552,7 +552,7 @@ namespace TestSysE {
 				string.Format("問題タイプインデックスが範囲外です。 {0}", i));
 		}
 
-		public void set_QuestionsCount(int i, int value)
+		public void SetQuestionsCount(int i, int value)
 		{
 			if(i<questions_count.Length && i>=0) {
 				questions_count[i] = value;
@@ -606,7 +606,7 @@ namespace TestSysE {
 		/// <summary>
 		/// i is the type slot and j the position within that type's list.
 		/// </summary>
-		public Question get_Question(int i, int j)
+		public Question GetQuestion(int i, int j)
 		{
 			if(i<questions.Length && i>=0) {
 				if(j<questions[i].Count && j>=0) {
@@ -623,7 +623,7 @@ namespace TestSysE {
 			}
 		}
 
-		public void set_Question(int i, int j, Question value)
+		public void SetQuestion(int i, int j, Question value)
 		{
 			if(i<questions.Length && i>=0) {
 				if(j<questions[i].Count && j>=0) {

@@ -91,7 +91,7 @@ namespace TestSysE
 			foreach (int type in db.AvailableQuestionTypes)
 			{
 				labels[type] = options[type];
-				statements[type] = options.get_QuestionStatement(type);
+				statements[type] = options.GetQuestionStatement(type);
 			}
 			foreach (TestSysView view in views)
 			{
@@ -195,7 +195,7 @@ namespace TestSysE
 			d.Difficulty = user_options.Difficulty;
 			for (int i = 0; i <= Common.MaxIniType; i++)
 			{
-				d.set_QuestionsCount(i, user_options[i]);
+				d.SetQuestionsCount(i, user_options[i]);
 			}
 			d.Modified = false;
 			return d;
@@ -251,7 +251,7 @@ namespace TestSysE
 				for (int i = 0; i <= Common.MaxIniType; i++)
 				{
 					user_options[i] = dlg.GetQuestionCount(i);
-					data.set_QuestionsCount(i, user_options[i]);
+					data.SetQuestionsCount(i, user_options[i]);
 				}
 				data.Difficulty = user_options.Difficulty = dlg.GetDifficulty();
 				data.IsTrainingSheet = dlg.IsTrainingSheetMode();
@@ -304,7 +304,7 @@ namespace TestSysE
 			QuestionsOrder order = new QuestionsOrder();
 			for (int type = order.Pop(); type != -1; type = order.Pop())
 			{
-				int count = data.get_QuestionsCount(type);
+				int count = data.GetQuestionsCount(type);
 				if (count <= 0)
 				{
 					continue;
@@ -433,7 +433,7 @@ namespace TestSysE
 				if (dlg.ShowDialog(main_form) == DialogResult.OK)
 				{
 					int type = (int)q.Type;
-					data.set_Question(type, data[type].IndexOf(q), dlg.GetQuestion());
+					data.SetQuestion(type, data[type].IndexOf(q), dlg.GetQuestion());
 					Changed();
 				}
 			}
