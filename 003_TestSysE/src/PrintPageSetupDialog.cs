@@ -87,10 +87,9 @@ namespace TestSysE {
 		/// Releases the designer container and every component registered in it; Dispose(true)
 		/// calls this before the base form cleanup.
 		/// </summary>
-		private void im() {
-			System.ComponentModel.Container container = this.components;
-			if ((null != container)) {
-				((System.IDisposable)(container)).Dispose();
+		private void DisposeComponents() {
+			if (components != null) {
+				components.Dispose();
 			}
 		}
 
@@ -712,7 +711,7 @@ namespace TestSysE {
 		protected override void Dispose(bool disposing) {
 			if (disposing) {
 				try {
-					this.im();
+					DisposeComponents();
 				} finally {
 					base.Dispose(true);
 				}
