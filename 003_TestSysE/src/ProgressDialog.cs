@@ -33,31 +33,24 @@ namespace TestSysE
 
 		#region Windows Form Designer generated code
 		private void InitializeComponent() {
-            System.Drawing.Size size;
-            System.Drawing.SizeF sizef;
-            System.Drawing.Size size1;
-            System.Drawing.Point point = new System.Drawing.Point (10, 9);
-            this.MessageLabel = new System.Windows.Forms.Label ();
+			this.MessageLabel = new System.Windows.Forms.Label ();
 			this.SuspendLayout ();
 			// 
 			// MessageLabel
 			// 
 			this.MessageLabel.Font = new System.Drawing.Font ("MS UI Gothic", 12f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((System.Byte) (128)));
-			this.MessageLabel.Location = point;
+			this.MessageLabel.Location = new System.Drawing.Point (10, 9);
 			this.MessageLabel.Name = "MessageLabel";
-			size1 = new System.Drawing.Size (270, 17);
-			this.MessageLabel.Size = size1;
+			this.MessageLabel.Size = new System.Drawing.Size (270, 17);
 			this.MessageLabel.TabIndex = 1;
 			this.MessageLabel.Text = "処理中です。しばらくお待ちください。";
 			this.MessageLabel.TextAlign = System.Drawing.ContentAlignment.TopCenter;
 			// 
 			// ProgressDialog
 			// 
-			sizef = new System.Drawing.SizeF (6f, 12f);
-			this.AutoScaleDimensions = sizef;
+			this.AutoScaleDimensions = new System.Drawing.SizeF (6f, 12f);
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-			size = new System.Drawing.Size (292, 70);
-			this.ClientSize = size;
+			this.ClientSize = new System.Drawing.Size (292, 70);
 			this.ControlBox = false;
 			this.Controls.Add (this.MessageLabel);
 			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;

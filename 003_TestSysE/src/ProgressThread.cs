@@ -18,10 +18,9 @@ namespace TestSysE
         {
 			if (this.proc != null)
 			{
-				ProgressThreadProc progressThreadProc = this.proc;
 				// The proc is disposed only if its type implements IDisposable; otherwise nothing
 				// is released.
-				IDisposable disposable = progressThreadProc as IDisposable;
+				IDisposable disposable = this.proc as IDisposable;
 				if (disposable != null)
 				{
 					disposable.Dispose();
@@ -51,8 +50,7 @@ namespace TestSysE
 			{
 				if (this.proc != null)
 				{
-					ProgressThreadProc progressThreadProc = this.proc;
-					IDisposable disposable = progressThreadProc as IDisposable;
+					IDisposable disposable = this.proc as IDisposable;
 					if (disposable != null)
 					{
 						disposable.Dispose();
