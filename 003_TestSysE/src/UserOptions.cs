@@ -171,7 +171,7 @@ namespace TestSysE
 			window_width = 0;
 			show_word_number = false;
 			show_question_page_number = false;
-			test_label = "確認テスト"; ;
+			test_label = "確認テスト";
 			// 31 slots, matching GlobalOptions' question types by index.
 			question_counts = new int[31];
 			// Defaults to the user's Documents folder until Load or the setter changes it.
@@ -183,24 +183,18 @@ namespace TestSysE
 		/// </summary>
 		public void Load()
 		{
-			const string regKeyBaseName = REG_KEY_BASE_NAME;
-
 			RegistryKey regkey = null;
 
 			int i;
 
 			// BookTitle must be set before Load, since it names the registry subkey.
 			string title = BookTitle;
+			if ( title == null )
 			{
-				string s = "書名が設定されていません。(Load)";
-				if ( title == null )
-				{
-					throw new TestSysException( "[ユーザー設定エラー] " + s );
-				}
+				throw new TestSysException( "[ユーザー設定エラー] 書名が設定されていません。(Load)" );
 			}
-			string subKeyName = regKeyBaseName + title;
+			string subKeyName = REG_KEY_BASE_NAME + title;
 
-			Exception lastErrorException = null;
 			string str = null;
 			try
 			{
@@ -229,7 +223,7 @@ namespace TestSysE
 					print_page_range = RegGetBoolean( regkey, PRINT_PAGE_RANGE_NAME, print_page_range );
 					print_page_number = RegGetBoolean( regkey, PRINT_PAGE_NUMBER_NAME, print_page_number );
 					print_book_title = RegGetBoolean( regkey, PRINT_BOOK_TITLE_NAME, print_book_title );
-					print_test_count = RegGetBoolean( regkey, PRINT_TEST_COUNT_NAME, print_test_count ); ;
+					print_test_count = RegGetBoolean( regkey, PRINT_TEST_COUNT_NAME, print_test_count );
 					lines_count = RegGetInteger( regkey, LINES_COUNT_NAME, lines_count );
 					page_begin = RegGetInteger( regkey, PAGE_BEGIN_NAME, page_begin );
 					page_end = RegGetInteger( regkey, PAGE_END_NAME, page_end );
@@ -270,8 +264,7 @@ namespace TestSysE
 			{
 				// Fields read before the failure keep their new values, so a failed load can leave
 				// a mix of stored and default settings.
-				lastErrorException = e;
-				str = string.Format( "設定の読み込みに失敗しました。{0}", lastErrorException.Message );
+				str = string.Format( "設定の読み込みに失敗しました。{0}", e.Message );
 				throw new TestSysException( "[ユーザー設定エラー] " + str );
 			}
 			finally
@@ -288,22 +281,16 @@ namespace TestSysE
 		/// </summary>
 		public void Save()
 		{
-			const string regKeyBaseName = REG_KEY_BASE_NAME;
-
 			RegistryKey regkey = null;
 
 			// BookTitle must be set before Save, for the same subkey reason as in Load.
 			String title = BookTitle;
+			if ( title == null )
 			{
-				string s = "書名が設定されていません。(Save)";
-				if ( title == null )
-				{
-					throw new TestSysException( "[ユーザー設定エラー] " + s );
-				}
+				throw new TestSysException( "[ユーザー設定エラー] 書名が設定されていません。(Save)" );
 			}
-			string subKeyName = regKeyBaseName + title;
+			string subKeyName = REG_KEY_BASE_NAME + title;
 
-			Exception lastErrorException = null;
 			try
 			{
 				// Opened writable; the key is created on first save.
@@ -347,8 +334,7 @@ namespace TestSysE
 			}
 			catch ( Exception e )
 			{
-				lastErrorException = e;
-				string s = string.Format( "設定の保存に失敗しました。{0}", lastErrorException.Message );
+				string s = string.Format( "設定の保存に失敗しました。{0}", e.Message );
 				throw new TestSysException( "[ユーザー設定エラー] " + s );
 			}
 			finally
@@ -470,8 +456,8 @@ namespace TestSysE
 			get { return lines_count; }
 			set 
 			{
-				// Out-of-range values are ignored. The upper bound equals MAX_LINES_COUNT.
-				if ( 1 <= value && value <= 100 )
+				// Out-of-range values are ignored.
+				if ( 1 <= value && value <= MAX_LINES_COUNT )
 				{
 					lines_count = value;
 				}
@@ -562,7 +548,7 @@ namespace TestSysE
 			{
 				// The size is clamped to 50..5000. For example, 20 becomes 50 and 9000 becomes
 				// 5000.
-				window_height = System.Math.Min( MAX_WINDOW_SIZE, System.Math.Max( MIN_WINDOW_SIZE, value ) ); ;
+				window_height = System.Math.Min( MAX_WINDOW_SIZE, System.Math.Max( MIN_WINDOW_SIZE, value ) );
 			}
 		}
 
