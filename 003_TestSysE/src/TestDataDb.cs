@@ -547,17 +547,14 @@ namespace TestSysE
 					q.Number = get_by_statement_stmt.GetColumnAsInt("number");
 					q.Level = get_by_statement_stmt.GetColumnAsInt("level");
 					q.Type = (QuestionType)get_by_statement_stmt.GetColumnAsInt("type");
-					byte[] buf = get_by_statement_stmt.GetColumnAsBlob("question");
-					string decrypt = DecryptString(buf);
-					q.QuestionStatement = decrypt;
+					q.QuestionStatement = DecryptString(get_by_statement_stmt.GetColumnAsBlob("question"));
 
 					// 選択肢は特殊
 					string tmp = get_by_statement_stmt.GetColumnAsString("choice1");
 					if (!String.IsNullOrEmpty(tmp))
 					{
-						int idx = 0;
 						q.Choices[0] = tmp;
-						idx = 1;
+						int idx = 1;
 						tmp = get_by_statement_stmt.GetColumnAsString("choice2");
 						if (!String.IsNullOrEmpty(tmp))
 						{
@@ -634,15 +631,12 @@ namespace TestSysE
 					q.Number = get_query_stmt.GetColumnAsInt("number");
 					q.Level = get_query_stmt.GetColumnAsInt("level");
 					q.Type = (QuestionType)get_query_stmt.GetColumnAsInt("type");
-					byte[] buf = get_query_stmt.GetColumnAsBlob("question");
-					string decrypt = DecryptString(buf);
-					q.QuestionStatement = decrypt;
+					q.QuestionStatement = DecryptString(get_query_stmt.GetColumnAsBlob("question"));
 
 					// 選択肢は特殊
 					choice_tmp = get_query_stmt.GetColumnAsString("choice1");
 					if (!String.IsNullOrEmpty(choice_tmp))
 					{
-						choice_idx = 0;
 						q.Choices[0] = choice_tmp;
 						choice_idx = 1;
 						choice_tmp = get_query_stmt.GetColumnAsString("choice2");
@@ -733,8 +727,7 @@ namespace TestSysE
 				// 絶対この結果セットは1行
 				if (is_exist_same_statement_question_query_stmt.Step() == StepResult.srRow)
 				{
-					byte exist_tmp = (is_exist_same_statement_question_query_stmt.GetColumnAsInt(0) == 0) ? (byte)0 : (byte)1;
-					exist = (exist_tmp == 1) ? true : false;
+					exist = is_exist_same_statement_question_query_stmt.GetColumnAsInt(0) != 0;
 				}
 			}
 			catch (DatabaseException ex)
@@ -963,7 +956,7 @@ namespace TestSysE
 			{
 				this.debug_stream.Close();
 			}
-			}
+		}
 		void ReleaseOnDispose()
 		{
 			if (db.IsOpen())
@@ -976,7 +969,7 @@ namespace TestSysE
 			{
 				this.debug_stream.Close();
 			}
-			}
+		}
 		public void Dispose()
 		{
 			Dispose(true);
