@@ -42,11 +42,11 @@ namespace TestSysE
 		private const int WORD_LINE_BREAK = 6;
 
 		/// 解答欄の長さ 
-		private const float WORD_ANSWER_WIDTH_S = (float)113;	//  40mm
-		private const float WORD_ANSWER_WIDTH_M = (float)170;	//  60mm
-		private const float WORD_ANSWER_WIDTH_L = (float)226;	//  80mm
-		private const float WORD_ANSWER_WIDTH_HALF = (float)226;	//  80mm
-		private const float WORD_ANSWER_WIDTH_FULL = (float)-20;	// 本文の幅
+		private const float WORD_ANSWER_WIDTH_S = 113f;	//  40mm
+		private const float WORD_ANSWER_WIDTH_M = 170f;	//  60mm
+		private const float WORD_ANSWER_WIDTH_L = 226f;	//  80mm
+		private const float WORD_ANSWER_WIDTH_HALF = 226f;	//  80mm
+		private const float WORD_ANSWER_WIDTH_FULL = -20f;	// 本文の幅
 
 		private const string TARO_TEMPLATE_NAME = "\\data\\testsyse.jtt";
 		private const string TARO_STATEMENT_STYLE = "設問文";
@@ -85,18 +85,18 @@ namespace TestSysE
 		private TestSysPrintPreviewDialog preview_dialog;
 
 
-		/// レイアウトエラー例外を作成する
-		/// メッセージ
-		/// TestSysException
+		/// <summary>レイアウトエラー例外を作成する</summary>
+		/// <param name="message">メッセージ</param>
+		/// <returns>TestSysException</returns>
 		private TestSysException GetLayoutError(string message)
 		{
 			return new TestSysException("レイアウトエラー: " + message);
 		}
 
 		#region レイアウト(C1)
-		/// 配置する C1PrintDocument を作る
-		/// C1PrintDocument
-		/// レイアウトエラー
+		/// <summary>配置する C1PrintDocument を作る</summary>
+		/// <returns>C1PrintDocument</returns>
+		/// <exception cref="TestSysException">レイアウトエラー</exception>
 		private C1PrintDocument LayoutTest()
 		{
 			C1PrintDocument document = new C1PrintDocument();
@@ -142,7 +142,7 @@ namespace TestSysE
 			{
 				document.DefaultUnit = UnitTypeEnum.Mm;
 
-				Unit left_margin, top_margin, right_margin, bottom_margin;
+				Unit top_margin, bottom_margin;
 				float line_height_mm, line_height_mm_autospacing;
 				Unit height;
 				PaperKind paper_kind = System.Drawing.Printing.PaperKind.A4;
@@ -160,14 +160,10 @@ namespace TestSysE
 
 				document.PageLayout.PageSettings.PaperKind = paper_kind;
 				document.PageLayout.PageSettings.Landscape = false;
-				left_margin = LEFT_MARGIN;
-				document.PageLayout.PageSettings.LeftMargin = left_margin;
-				top_margin = TOP_MARGIN;
-				document.PageLayout.PageSettings.TopMargin = top_margin;
-				right_margin = RIGHT_MARGIN;
-				document.PageLayout.PageSettings.RightMargin = right_margin;
-				bottom_margin = BOTTOM_MARGIN;
-				document.PageLayout.PageSettings.BottomMargin = bottom_margin;
+				document.PageLayout.PageSettings.LeftMargin = LEFT_MARGIN;
+				document.PageLayout.PageSettings.TopMargin = TOP_MARGIN;
+				document.PageLayout.PageSettings.RightMargin = RIGHT_MARGIN;
+				document.PageLayout.PageSettings.BottomMargin = BOTTOM_MARGIN;
 
 				//! 一行の高さを求め。自動調整のレイアウト間隔に使う。
 				height = document.PageLayout.PageSettings.Height;
@@ -176,12 +172,9 @@ namespace TestSysE
 				line_height_mm = (float)(height.Value - top_margin.Value);
 				line_height_mm_autospacing = (float)(line_height_mm - bottom_margin.Value);
 
-				{
-					TestData dat = data;
-					// Usable page height divided by LinesCount gives each line's height in mm. On
-					// A4 with 15mm margins and 30 lines: (297 - 15 - 15) / 30 = 8.9mm.
-					line_height = (float)(line_height_mm_autospacing / (float)dat.LinesCount);
-				}
+				// Usable page height divided by LinesCount gives each line's height in mm. On
+				// A4 with 15mm margins and 30 lines: (297 - 15 - 15) / 30 = 8.9mm.
+				line_height = line_height_mm_autospacing / data.LinesCount;
 
 				// C1Preview の line_spacing は フォント高さの % なので
 				// 考え方を変えて、
@@ -191,7 +184,7 @@ namespace TestSysE
 				// で計算することにしてみた。
 
 				// mm になおす
-				float font_point_size = (float)(data.FontSize);
+				float font_point_size = data.FontSize;
 				float font_height = (float)(font_point_size / 72.0 * 25.4);
 				// This is the line height as a percentage of the font height, in mm. A 10.5pt font
 				// is 10.5 / 72 * 25.4 = 3.70mm, so 8.9mm lines give 8.9 * 100 / 3.70, about 240%.
@@ -216,13 +209,10 @@ namespace TestSysE
 				style.FlowAlign = FlowAlignEnum.Near;
 				style.FlowAlignChildren = FlowAlignEnum.Near;
 				style.LineSpacing = line_spacing;
-				Color shape_color = Color.Black;
-				Unit shape_width = new Unit("0.5mm");
-				style.ShapeLine = new LineDef(shape_width, shape_color);
+				style.ShapeLine = new LineDef(new Unit("0.5mm"), Color.Black);
 				style.TextAlignHorz = AlignHorzEnum.Left;
 				style.TextAlignVert = AlignVertEnum.Top;
-				Color text_color = Color.Black;
-				style.TextColor = text_color;
+				style.TextColor = Color.Black;
 				style.TextPosition = TextPositionEnum.Normal;
 				style.WordWrap = true;
 
@@ -314,12 +304,7 @@ namespace TestSysE
 				// points.
 				double left_height_mm = left_height.Value * data.FontSize / 72.0 * 25.4;
 
-				Unit tmp_unit = new Unit();
-
-				Color black = Color.Black;
-				LineDef line_def = new LineDef(black);
-				Color line_color = Color.Black;
-				LineDef line_def2 = new LineDef(new Unit((double)0.15, UnitTypeEnum.Mm), line_color);
+				LineDef line_def2 = new LineDef(new Unit(0.15, UnitTypeEnum.Mm), Color.Black);
 
 				C1PageSettings page_settings = document.PageLayout.PageSettings;
 				Unit page_width = page_settings.Width;
@@ -397,8 +382,7 @@ namespace TestSysE
 								ps_mae.Width = left_height;
 								// The number column takes the height of the question text that
 								// follows it in area0.
-								tmp_unit = "next.height";
-								ps_mae.Height = tmp_unit;
+								ps_mae.Height = "next.height";
 								ps_mae.Content.AddText(string.Format("({0}) ", page_question_no));
 								area0.Children.Add(ps_mae);
 
@@ -635,13 +619,12 @@ namespace TestSysE
 									ps3.Content.AddText(question_number);
 
 									// 面積が決まっている場合
-									if ( answer_box == true )
+									if ( answer_box )
 									{
 										// The box takes the height of the question text before it.
 										// With bottom alignment, the answer line then meets the
 										// text's last line.
-										tmp_unit = "prev.height";
-										ps3.Height = tmp_unit;
+										ps3.Height = "prev.height";
 										area0.Children.Add(ps3);
 									}
 									else
@@ -703,9 +686,9 @@ namespace TestSysE
 		#region ユーティリティ
 
 
-		/// 用紙の種類を取得
-        /// テスト情報
-        /// 用紙の種類
+		/// <summary>用紙の種類を取得</summary>
+		/// <param name="data">テスト情報</param>
+		/// <returns>用紙の種類</returns>
 		private PaperKind GetPaperKind(TestData data)
 		{
 			PaperKind kind = System.Drawing.Printing.PaperKind.A4;
@@ -754,7 +737,7 @@ namespace TestSysE
 			bool underline = false;
 			bool bold = false;
 			Font font = para.Style.Font;
-			Font fontB = new Font("ＭＳ Ｐゴシック", (float)(font.Size));
+			Font fontB = new Font("ＭＳ Ｐゴシック", font.Size);
 			// Word and page numbers are printed at 0.8 of the body size, e.g. 10.5pt becomes
 			// 8.4pt.
 			Font fontMag = new Font(font.Name, (float)(font.Size * 0.8));
@@ -805,7 +788,7 @@ namespace TestSysE
 			{
 				style = style | FontStyle.Bold;
 			}
-			Font newFont = new Font(font, (FontStyle)style);
+			Font newFont = new Font(font, style);
             para.Content.AddText(buffer, newFont);
 
 
@@ -879,7 +862,7 @@ namespace TestSysE
 					{
 						style = style | FontStyle.Bold;
 					}
-					newFont = new Font(font, (FontStyle)style);
+					newFont = new Font(font, style);
                     para.Content.AddText(buffer, newFont);
 				}
 			}
@@ -914,11 +897,11 @@ namespace TestSysE
 			}
 		}
 
-		/// C1 追加のフォント
-		/// フォント
-		/// 追加スタイル
-		/// 追加スタイル
-		/// 追加スタイル
+		/// <summary>C1 追加のフォント</summary>
+		/// <param name="f">フォント</param>
+		/// <param name="italic">追加スタイル</param>
+		/// <param name="underline">追加スタイル</param>
+		/// <param name="bold">追加スタイル</param>
 		private Font CreateFont(Font f, bool italic, bool underline, bool bold)
 		{
 			FontStyle style = FontStyle.Regular;
@@ -934,7 +917,7 @@ namespace TestSysE
 			{
 				style = style | FontStyle.Bold;
 			}
-			return new Font(f, (FontStyle)style);
+			return new Font(f, style);
 		}
 
         /// ポイント数をミリにする
@@ -985,14 +968,13 @@ namespace TestSysE
 
 				// The font size is applied to the style that WORD_NORMAL_STYLE picks out, so
 				// paragraphs based on it follow.
-				object style = ComHelper.ExecMethod1(ComHelper.GetProperty(word_doc, "Styles"), "Item", (object)WORD_NORMAL_STYLE);
+				object style = ComHelper.ExecMethod1(ComHelper.GetProperty(word_doc, "Styles"), "Item", WORD_NORMAL_STYLE);
 				object font = ComHelper.GetProperty(style, "Font");
 				ComHelper.SetProperty1(font, "Size", data.FontSize);
 			}
 			catch ( Exception excep )
 			{
-				string message = excep.Message;
-				throw new TestSysException("レイアウトエラー: " + message);
+				throw new TestSysException("レイアウトエラー: " + excep.Message);
 			}
 		}
 
@@ -1026,8 +1008,7 @@ namespace TestSysE
 			}
 			catch ( Exception excep )
 			{
-				string message = excep.Message;
-				throw new TestSysException("レイアウトエラー: " + message);
+				throw new TestSysException("レイアウトエラー: " + excep.Message);
 			}
 		}
 
@@ -1035,7 +1016,6 @@ namespace TestSysE
 		private object LayoutQuestionsWord(object word_app, object word_doc, bool answer)
 		{
 			object result = null;
-			Exception mae = null;
 			try
 			{
 				object page_setup = ComHelper.GetProperty(word_doc, "PageSetup");
@@ -1043,7 +1023,7 @@ namespace TestSysE
 				float page_width = Convert.ToSingle(ComHelper.GetProperty(page_setup, "PageWidth"));
 				float left_margin = Convert.ToSingle(ComHelper.GetProperty(page_setup, "LeftMargin"));
 				float right_margin = Convert.ToSingle(ComHelper.GetProperty(page_setup, "RightMargin"));
-				float body_width = (float)((page_width) - (left_margin) - (right_margin));
+				float body_width = page_width - left_margin - right_margin;
 
 				// 新しい段落を追加
 				object paras_sel = ComHelper.GetProperty(
@@ -1107,7 +1087,7 @@ namespace TestSysE
 									// The answer paragraph is indented by the body width minus the
 									// box width, so the box ends at the right margin. S on a 450pt
 									// body: 450 - 113 = 337pt indent.
-									ComHelper.SetProperty1(para_format, "LeftIndent", (float)(body_width - answer_width));
+									ComHelper.SetProperty1(para_format, "LeftIndent", body_width - answer_width);
 									if ( answer )
 									{
 										statement = string.Format("{0}. {1}", page_question_no, question_list[i].Answer);
@@ -1133,9 +1113,7 @@ namespace TestSysE
 			}
 			catch ( Exception excep )
 			{
-				mae = excep;
-				string message = mae.Message;
-				throw new TestSysException("レイアウトエラー: " + message);
+				throw new TestSysException("レイアウトエラー: " + excep.Message);
 			}
 
 			return result;
@@ -1169,7 +1147,6 @@ namespace TestSysE
 			bool italic = false;
 			bool underline = false;
 			bool bold = false;
-			Exception mae = null;
 
 			try
 			{
@@ -1291,9 +1268,7 @@ namespace TestSysE
 			}
 			catch ( Exception exc )
 			{
-				mae = exc;
-				string message = mae.Message;
-				throw new TestSysException("レイアウトエラー: " + message);
+				throw new TestSysException("レイアウトエラー: " + exc.Message);
 			}
 		}
 
@@ -1310,15 +1285,13 @@ namespace TestSysE
 			}
 			catch ( Exception excep )
 			{
-				string message = excep.Message;
-				throw new TestSysException("レイアウトエラー: " + message);
+				throw new TestSysException("レイアウトエラー: " + excep.Message);
 			}
 		}
 
 		/// 新しい段落
 		private void NewParagraphWord(object word_sel, string style)
 		{
-			Exception mae = null;
 			try
 			{
 				ComHelper.ExecMethod(word_sel, "TypeParagraph");
@@ -1334,9 +1307,7 @@ namespace TestSysE
 			}
 			catch ( Exception excep )
 			{
-				mae = excep;
-				string message = mae.Message;
-				throw new TestSysException("レイアウトエラー: " + message);
+				throw new TestSysException("レイアウトエラー: " + excep.Message);
 			}
 		}
 
@@ -1355,8 +1326,7 @@ namespace TestSysE
 			}
 			catch ( Exception excep )
 			{
-				string message = excep.Message;
-				throw new TestSysException("レイアウトエラー: " + message);
+				throw new TestSysException("レイアウトエラー: " + excep.Message);
 			}
 		}
 
@@ -1507,8 +1477,7 @@ namespace TestSysE
 				{
 					ComHelper.ExecMethod(word_app, "Quit");
 				}
-				string message = excep.Message;
-				throw new TestSysException("レイアウトエラー: " + message);
+				throw new TestSysException("レイアウトエラー: " + excep.Message);
 			}
 		}
 
@@ -1517,8 +1486,8 @@ namespace TestSysE
 		{
 		}
 
-		/// ワードが使えるかチェックする
-		/// ワードを使用可能であれば true
+		/// <summary>ワードが使えるかチェックする</summary>
+		/// <returns>ワードを使用可能であれば true</returns>
 		public static bool CheckWord()
 		{
 			try
@@ -1535,8 +1504,8 @@ namespace TestSysE
 			return false;
 		}
 
-		/// 太郎はあるかチェック
-		/// 一太郎を使用可能であれば true
+		/// <summary>太郎はあるかチェック</summary>
+		/// <returns>一太郎を使用可能であれば true</returns>
 		public static bool CheckTaro()
 		{
 			try
@@ -1590,11 +1559,11 @@ namespace TestSysE
 		/// ファイル名
 		public string FileName
 		{
-			get // getter
+			get
 			{
 				return filename;
 			}
-			set // setter
+			set
 			{
 				filename = value;
 			}
@@ -1603,11 +1572,11 @@ namespace TestSysE
 		/// 配置済番号を印刷するかどうか(true/false)
 		public bool PrintWordNumber
 		{
-			get // getter
+			get
 			{
 				return print_word_number;
 			}
-			set // setter
+			set
 			{
 				print_word_number = value;
 			}
@@ -1616,11 +1585,11 @@ namespace TestSysE
 		/// 問題の出典ページを印刷するかどうか(true/false)
 		public bool PrintQuestionPageNumber
 		{
-			get // getter
+			get
 			{
 				return print_question_page_number;
 			}
-			set // setter
+			set
 			{
 				print_question_page_number = value;
 			}
@@ -1629,11 +1598,11 @@ namespace TestSysE
 		/// 名前の位置
 		public NamePosition NamePos
 		{
-			get // getter
+			get
 			{
 				return name_position;
 			}
-			set // setter
+			set
 			{
 				name_position = value;
 			}
@@ -1642,8 +1611,8 @@ namespace TestSysE
 
 		#region IDisposable
 
-		/// Disposeパターン実装のための仮想メソッド
-		/// Disposeメソッドで呼ばれればtrue。 デストラクターでの呼び出しならfalse。
+		/// <summary>Disposeパターン実装のための仮想メソッド</summary>
+		/// <param name="disposing">Disposeメソッドで呼ばれればtrue。 デストラクターでの呼び出しならfalse。</param>
 		protected virtual void Dispose(bool disposing)
 		{
 			// 使い回していたプレビューダイアログを解放する

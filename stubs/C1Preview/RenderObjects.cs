@@ -74,7 +74,6 @@ namespace C1.C1Preview
     public class LineDef
     {
         public LineDef(Unit width, Color color) { }
-        public LineDef(Color color) { }
     }
 
     public class Borders
