@@ -6,7 +6,7 @@ using System.Windows.Forms;
 
 namespace TestSysE
 {
-	public partial class MainForm : Form, TestSysE.TestSysView
+	public partial class MainForm : Form, TestSysView
 	{
 		private TestSysModel model;
 
@@ -160,11 +160,11 @@ namespace TestSysE
 		private string GetDupMark(string word, int question_type) {
 			DupCheckResult d;
 			d = model.WordDupCheck(word, question_type);
-			if ((d == DupCheckResult.dcExistSameQType)) {
+			if (d == DupCheckResult.dcExistSameQType) {
 				// 文字列で返す
 				return WORD_EXIST_SAME_TYPE_MARK;
 			}
-			else if ((d == DupCheckResult.dcExistOtherQType)) {
+			else if (d == DupCheckResult.dcExistOtherQType) {
 				// 文字列で返す
 				return WORD_EXIST_OTHER_TYPE_MARK;
 			}
@@ -178,7 +178,7 @@ namespace TestSysE
 		private string GetDupMarkOtherType(string word, int question_type) {
 			DupCheckResult d;
 			d = model.WordDupCheckOtherType(word, question_type);
-			if ((d == DupCheckResult.dcExistOtherQType)) {
+			if (d == DupCheckResult.dcExistOtherQType) {
 				// 文字列で返す
 				return WORD_EXIST_OTHER_TYPE_MARK;
 			}
@@ -460,8 +460,7 @@ namespace TestSysE
 
 			// Setting Text fires TestCountEdit_TextChanged, which passes the value straight back
 			// to model.SetTestCount.
-			int tcnt = data.TestCount;
-			TestCountEdit.Text = tcnt.ToString();
+			TestCountEdit.Text = data.TestCount.ToString();
 
 			this.Text = DEFAULT_TITLE + " - " + data.BookTitle;
 
@@ -637,7 +636,7 @@ namespace TestSysE
 							// it as a question row.
 							if (questiontype_line_map[selected_line] > 0) {
 								selected_grid_drag_line = selected_line;
-								object data = Convert.ToString(LEFT_GRID_DRAGGING_TEXT);
+								object data = LEFT_GRID_DRAGGING_TEXT;
 								SelectedQuestionsGrid.AllowDrop = true;
 								// DoDragDrop blocks until the drop ends. AllowDrop is turned on
 								// only for this drag, so drops from outside are refused at other
@@ -790,13 +789,9 @@ namespace TestSysE
 		private void MainSplitContainer_Panel2_Resize(object sender, EventArgs e) {
 			SplitterPanel panel = (SplitterPanel)sender;
 			if (panel != null) {
-				Size panel_size = panel.ClientSize;
-				int width = QuestionTypesComboBox.Left;
 				// Leaves 5 pixels at the right of the combo box, with a minimum width of 30: a
 				// panel width of 307 with Left 79 gives 223.
-				int d = -5 - width;
-				int new_width = Math.Max(panel_size.Width + d, 30);
-				QuestionTypesComboBox.Width = new_width;
+				QuestionTypesComboBox.Width = Math.Max(panel.ClientSize.Width - 5 - QuestionTypesComboBox.Left, 30);
 			}
 		}
 
