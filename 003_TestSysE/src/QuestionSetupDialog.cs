@@ -51,7 +51,7 @@ namespace TestSysE
 		/// </summary>
 		private const int col_width = 110;
 		/// <summary>
-		/// 行と行のマージン
+		/// 列と列のマージン
 		/// </summary>
 		private const int col_margin = 5;
 		/// <summary>
@@ -59,7 +59,7 @@ namespace TestSysE
 		/// </summary>
 		private const int row_height = 22;
 		/// <summary>
-		/// 列と列のマージン
+		/// 行と行のマージン
 		/// </summary>
 		private const int row_margin = 12;
 		/// <summary>
@@ -737,10 +737,9 @@ namespace TestSysE
 		{
 			try
 			{
-				decimal val = pageBeginEdit.Value;
 				// Convert.ToInt32 on a decimal throws OverflowException only outside the int
 				// range. In that case the text is blanked and the old page_begin is kept.
-				page_begin = System.Convert.ToInt32( val );
+				page_begin = System.Convert.ToInt32( pageBeginEdit.Value );
 				// CheckPageRange must run before the recount because it refreshes the total and
 				// the red range warning.
 				CheckPageRange();
@@ -759,8 +758,7 @@ namespace TestSysE
 		{
 			try
 			{
-				decimal val = pageEndEdit.Value;
-				page_end = System.Convert.ToInt32( val );
+				page_end = System.Convert.ToInt32( pageEndEdit.Value );
 				CheckPageRange();
 				CalcSelectableQuestionCounts();
 			}
@@ -803,7 +801,7 @@ namespace TestSysE
 							try
 							{
 								int val = System.Convert.ToInt32( updown.Value );
-								if( (object)selected == (object)updown )
+								if( selected == updown )
 								{
 									// 出題数の更新
 									if( book_type == BookType.btPhrase )
@@ -1073,7 +1071,7 @@ namespace TestSysE
 				}
 				// LoadPreview returns null when the file is missing or unreadable. The box is then
 				// shown blank.
-				Image p = (Image) LoadPreview( index );
+				Image p = LoadPreview( index );
 				// The image shown before is released, so its file is no longer held open.
 				Image shown = PreviewPicBox.Image;
 				PreviewPicBox.Image = p;
@@ -1081,15 +1079,13 @@ namespace TestSysE
 					shown.Dispose();
 				if ( p != null )
 				{
-					Size pboxsize = PreviewPicBox.ClientSize;
 					// The box is at least as wide as the visible area. A wider image makes the
 					// AutoScroll panel show a scrollbar instead of clipping the image.
-					PreviewPicBox.Width = Math.Max( PreviewPicBox.Image.Width, pboxsize.Width);
+					PreviewPicBox.Width = Math.Max( PreviewPicBox.Image.Width, PreviewPicBox.ClientSize.Width);
 				}
 				else
 				{
-					Size pboxsize = PreviewPicBox.ClientSize;
-					PreviewPicBox.Width = pboxsize.Width;
+					PreviewPicBox.Width = PreviewPicBox.ClientSize.Width;
 				}
 			}
 		}
@@ -1338,8 +1334,7 @@ namespace TestSysE
 				// true, setting Value here does not change question_counts.
 				if( question_counts_control[index] != null )
 				{
-					decimal val = (decimal) stored_count;
-					question_counts_control[index].Value = val;
+					question_counts_control[index].Value = stored_count;
 				}
 			}
 			// The flag is cleared only after every control holds its stored value. From here on,
@@ -1443,8 +1438,7 @@ namespace TestSysE
 				int count = question_counts[i];
 				if( question_counts_control[i] != null )
 				{
-					decimal val = (decimal) count;
-					question_counts_control[i].Value = val;
+					question_counts_control[i].Value = count;
 				}
 			}
 			initializing = false;
@@ -2834,8 +2828,7 @@ namespace TestSysE
 			updown.Height = r.Height - 4;
 			updown.Visible = true;
 			updown.Value = val;
-			decimal maxupdown = (decimal)( maxval );
-			updown.Maximum = maxupdown;
+			updown.Maximum = maxval;
 			updown.ValueChanged += new System.EventHandler(this.QuestionCount_ValueChanged);
 			updown.Enter += new System.EventHandler(this.QuestionCount_Enter);
 			updown.GotFocus += new System.EventHandler(this.QuestionCount_GotFocus);
@@ -2863,8 +2856,7 @@ namespace TestSysE
 			// Placeholder text until ShowSelectableQuestionCounts fills in the real count.
 			label.Text = "全0000問";
 			label.Font = new System.Drawing.Font("MS UI Gothic",9.0f);
-			System.Drawing.Color colr = System.Drawing.Color.Green;
-			label.ForeColor = colr;
+			label.ForeColor = System.Drawing.Color.Green;
 			label.TextAlign = ContentAlignment.MiddleLeft;
 			this.questionTypesPanel.Controls.Add(label);
 			return label;
@@ -2880,7 +2872,7 @@ namespace TestSysE
 			CheckBox check = new CheckBox();
 			check.Left = r.Left + 5;
 			check.Top = r.Top + 2;
-			check.Width = r.Width - default_question_count;
+			check.Width = r.Width - 10;
 			check.Height = r.Height-4;
 			check.Text = label;
 			check.TextAlign = ContentAlignment.MiddleLeft;
@@ -2928,7 +2920,7 @@ namespace TestSysE
 					db.QType = (QuestionType)type;
 					// The type numbers returned by db index into an array of 31, so they must be 0
 					// to 30.
-					selectable_question_count[type] = (int) db.CountWords();
+					selectable_question_count[type] = db.CountWords();
 				}
 				ShowSelectableQuestionCounts();
 			}
@@ -3000,12 +2992,12 @@ namespace TestSysE
 						// and ValueChanged stores 4.
 						if( question_counts_control[i].Value > selectable_question_count[j] )
 						{
-							question_counts_control[i].Value = (decimal)selectable_question_count[j];
+							question_counts_control[i].Value = selectable_question_count[j];
 						}
                         // Min値が0なのでmax値を決める前に最小値決めちゃわないとエラー。
-						question_counts_control[i].Minimum = (decimal)min_range;
+						question_counts_control[i].Minimum = min_range;
 
-						question_counts_control[i].Maximum = (decimal)System.Math.Min(selectable_question_count[j], 999); 
+						question_counts_control[i].Maximum = System.Math.Min(selectable_question_count[j], 999);
 
                         // A type with nothing in range gets both its count control and its preview
                         // link disabled.
@@ -3096,7 +3088,7 @@ namespace TestSysE
 		private void InitializeCounts()
 		{
 			// デフォルトの問題出題個数
-			int count = 10;
+			int count = default_question_count;
 			// Restores the defaults: startup display on, the first 10 pages, and 10 questions for
 			// two types with 0 for the rest.
 			int nothingcount = 0;
@@ -3104,12 +3096,10 @@ namespace TestSysE
 			ShowStartupCheck.Checked = true;
 			// 出題問題の詳細設定を初期化する
 			// 出題ページ範囲を初期化する
-			decimal firstPage = (decimal) db.FirstPage;
-			pageBeginEdit.Value = firstPage;
+			pageBeginEdit.Value = db.FirstPage;
 			// Ten pages from the first page, cut off at the last. Example: pages 5 to 100 gives 5
 			// to 14, and pages 5 to 8 gives 5 to 8.
-			decimal lastPage = (decimal) Math.Min( db.FirstPage + 9, db.LastPage);
-			pageEndEdit.Value = lastPage;
+			pageEndEdit.Value = Math.Min( db.FirstPage + 9, db.LastPage);
 			// 合計問題数を初期化する
 			for(int i=1;i<question_counts_control.Length;i++)
 			{
@@ -3123,15 +3113,12 @@ namespace TestSysE
 						{
 							case 1:	// 単語：日→英・選択
 							case 4:	// フレーズ：日→英・選択
-								decimal val = (decimal) count;
 								// Capped at the control's Maximum, which may already be lowered to
 								// the available count.
-								decimal updownval = Math.Min( updown.Maximum, val);
-								updown.Value = updownval;
+								updown.Value = Math.Min( updown.Maximum, count);
 								break;
 							default:
-								decimal val2 = (decimal) nothingcount;
-								updown.Value = val2;
+								updown.Value = nothingcount;
 								break;
 						}
 					}
@@ -3141,13 +3128,10 @@ namespace TestSysE
 						{
 							case 2: // 単語：日→英・記述
 							case 5:	// 例文：日→英・選択
-								decimal val = (decimal) count;
-								decimal updownval = Math.Min( updown.Maximum, val);
-								updown.Value = updownval;
+								updown.Value = Math.Min( updown.Maximum, count);
 								break;
 							default:
-								decimal val2 = (decimal) nothingcount;
-								updown.Value = val2;
+								updown.Value = nothingcount;
 								break;
 						}
 					}
@@ -3197,20 +3181,15 @@ namespace TestSysE
 			pageBeginEdit.Minimum = db.FirstPage;
 			pageBeginEdit.Maximum = db.LastPage;
 			this.page_begin = System.Convert.ToInt32( pageBeginEdit.Minimum );
-			decimal val1 = (decimal) this.page_begin;
 			// Setting the start page raises pageBeginEdit_ValueChanged while page_end still holds
 			// its old value, so the range check may briefly fail until the end page is set below.
-			pageBeginEdit.Value = val1;
+			pageBeginEdit.Value = this.page_begin;
 			pageEndEdit.Minimum = db.FirstPage;
 			pageEndEdit.Maximum = db.LastPage;
-			decimal max2, val2;
-			max2 = pageEndEdit.Maximum;
-			val2 = (decimal) 9;
 			// The end page defaults to nine pages after the first, capped at the last. Example:
 			// first 1 and last 50 gives 10.
-			this.page_end = System.Convert.ToInt32( Math.Min(pageEndEdit.Minimum + val2, max2));
-			decimal val = (decimal) this.page_end;
-			pageEndEdit.Value = val;
+			this.page_end = System.Convert.ToInt32( Math.Min(pageEndEdit.Minimum + 9, pageEndEdit.Maximum));
+			pageEndEdit.Value = this.page_end;
 
 			// Books with MaxLevel 0 hide the plus-question rate. GetDifficulty still returns
 			// whatever was set.
