@@ -461,7 +461,7 @@ namespace TestSysE {
 				// The combo index is the enum value minus one, so the item order A4, B5, B4 must
 				// follow PageSize values starting at 1. For example, a PageSize of 2 selects index
 				// 1, which is B5.
-				this.PaperSizeCombo.SelectedIndex = ((int)value - 1);
+				this.PaperSizeCombo.SelectedIndex = (int)value - 1;
 			}
 		}
 
@@ -472,8 +472,7 @@ namespace TestSysE {
 			set {
 				// Values outside FONT_SIZE_MIN..FONT_SIZE_MAX are ignored, leaving both the field and
 				// the combo text as they were.
-				if (((System.Convert.ToDouble(value) >= System.Convert.ToDouble(Globals.FONT_SIZE_MIN))
-							&& (System.Convert.ToDouble(value) <= System.Convert.ToDouble(Globals.FONT_SIZE_MAX)))) {
+				if (value >= Globals.FONT_SIZE_MIN && value <= Globals.FONT_SIZE_MAX) {
 					font_size = value;
 					// Whole sizes are shown without a decimal, so 10 appears as "10" and 10.5 as
 					// "10.5", matching the items in the list.
@@ -496,10 +495,9 @@ namespace TestSysE {
 				// above its Maximum.
 				if (value > 0) {
 					lines_count = value;
-					decimal d = value;
 					// Setting Value raises ValueChanged when the value differs, which writes the
 					// same number back into lines_count.
-					this.LinesCountUpDown.Value = d;
+					this.LinesCountUpDown.Value = value;
 				}
 			}
 		}
@@ -523,8 +521,7 @@ namespace TestSysE {
 				// above the NumericUpDown Maximum throw from the Value setter.
 				if (value > 0) {
 					test_count = value;
-					decimal d = value;
-					this.TestCountUpDown.Value = d;
+					this.TestCountUpDown.Value = value;
 				}
 			}
 		}
@@ -628,7 +625,7 @@ namespace TestSysE {
 
 		private void PaperSizeCombo_SelectedIndexChanged(object sender, System.EventArgs e) {
 			// This is the reverse of the mapping in PrintPageSize: index 0 becomes PageSize 1.
-			print_page_size = (PageSize)((PaperSizeCombo.SelectedIndex + 1));
+			print_page_size = (PageSize)(PaperSizeCombo.SelectedIndex + 1);
 		}
 
 		/// <summary>
@@ -638,8 +635,7 @@ namespace TestSysE {
 		private void FontSizeCombo_SelectedIndexChanged(object sender, System.EventArgs e) {
 			try {
 				float f = System.Convert.ToSingle(this.FontSizeCombo.Text);
-				if (((System.Convert.ToDouble(f) >= System.Convert.ToDouble(Globals.FONT_SIZE_MIN))
-							&& (System.Convert.ToDouble(f) <= System.Convert.ToDouble(Globals.FONT_SIZE_MAX)))) {
+				if (f >= Globals.FONT_SIZE_MIN && f <= Globals.FONT_SIZE_MAX) {
 					font_size = f;
 				}
 			} catch (System.FormatException) {
@@ -653,8 +649,7 @@ namespace TestSysE {
 		private void FontSizeCombo_TextUpdate(object sender, System.EventArgs e) {
 			try {
 				float f = System.Convert.ToSingle(this.FontSizeCombo.Text);
-				if (((System.Convert.ToDouble(f) >= System.Convert.ToDouble(Globals.FONT_SIZE_MIN))
-							&& (System.Convert.ToDouble(f) <= System.Convert.ToDouble(Globals.FONT_SIZE_MAX)))) {
+				if (f >= Globals.FONT_SIZE_MIN && f <= Globals.FONT_SIZE_MAX) {
 					font_size = f;
 				}
 			} catch (System.FormatException) {
@@ -662,9 +657,8 @@ namespace TestSysE {
 		}
 
 		private void LinesCountUpDown_ValueChanged(object sender, System.EventArgs e) {
-			decimal d = this.LinesCountUpDown.Value;
 			// The spin box has no decimal places, so this conversion is a whole number.
-			lines_count = System.Convert.ToInt32(d);
+			lines_count = System.Convert.ToInt32(this.LinesCountUpDown.Value);
 		}
 
 		private void TestCountCheck_CheckedChanged(object sender, System.EventArgs e) {
@@ -672,8 +666,7 @@ namespace TestSysE {
 		}
 
 		private void TestCountUpDown_ValueChanged(object sender, System.EventArgs e) {
-			decimal d = this.TestCountUpDown.Value;
-			test_count = System.Convert.ToInt32(d);
+			test_count = System.Convert.ToInt32(this.TestCountUpDown.Value);
 		}
 
 		private void BookTitleCheck_CheckedChanged(object sender, System.EventArgs e) {
