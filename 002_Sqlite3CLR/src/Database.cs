@@ -196,7 +196,7 @@ namespace Sqlite3CLR
         /// </summary>
         public bool IsOpen()
         {
-            return (this.db!=null)?true:false;
+            return this.db!=null;
         }
 
         /// <summary>

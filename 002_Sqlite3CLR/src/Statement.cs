@@ -406,7 +406,7 @@ namespace Sqlite3CLR
         public bool Valid
         {
             // False after Dispose or finalization.
-            get { return (this.stmt!=null)?true:false; }
+            get { return this.stmt!=null; }
         }
     }
 }

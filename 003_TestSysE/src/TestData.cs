@@ -149,7 +149,7 @@ namespace TestSysE {
 
 			// Questions of every type are flattened into one list; the type attribute alone tells
 			// loading which list they go back to.
-			foreach(List<Question> @list in questions) {
+			foreach(List<Question> list in questions) {
 				foreach(Question q in list) {
 					XmlElement que = doc.CreateElement(QUESTION_NAME);
 					XmlAttribute attr = doc.CreateAttribute(WORD_ATTR);
@@ -217,10 +217,10 @@ namespace TestSysE {
 			// These attributes are required; a missing one throws here, and LoadFromFile turns
 			// that into a TestSysException.
 			test_label = ele.Attributes[LABEL_ATTR].Value;
-			print_answer = ele.Attributes[ANSWER_ATTR].Value=="yes" ? true : false;
-			print_page_range = ele.Attributes[PAGE_RANGE_ATTR].Value=="yes" ? true : false;
-			print_page_number = ele.Attributes[PAGE_NUMBER_ATTR].Value=="yes" ? true : false;
-			print_book_title = ele.Attributes[BOOK_TITLE_ATTR].Value=="yes" ? true : false;
+			print_answer = ele.Attributes[ANSWER_ATTR].Value=="yes";
+			print_page_range = ele.Attributes[PAGE_RANGE_ATTR].Value=="yes";
+			print_page_number = ele.Attributes[PAGE_NUMBER_ATTR].Value=="yes";
+			print_book_title = ele.Attributes[BOOK_TITLE_ATTR].Value=="yes";
 		}
 
 		private void ParseTestInfoElement(XmlElement ele)
@@ -231,7 +231,7 @@ namespace TestSysE {
 			page_end = GetIntValue(ele.Attributes[PAGE_END_ATTR], page_end);
 
 			if(ele.HasAttribute(TRAINING_SHEET_ATTR)) {
-				is_training_sheet = ele.Attributes[TRAINING_SHEET_ATTR].Value=="yes" ? true : false;
+				is_training_sheet = ele.Attributes[TRAINING_SHEET_ATTR].Value=="yes";
 			}
 
 			// GetElementsByTagName matches at any depth, not only direct children.
@@ -313,7 +313,7 @@ namespace TestSysE {
 
 		bool GetBoolValue(XmlNode node)
 		{
-			return node.Value=="yes" ? true : false;
+			return node.Value=="yes";
 		}
 
 		/// <summary>
@@ -338,7 +338,7 @@ namespace TestSysE {
 
 		bool StringToBool(string value)
 		{
-			return value=="yes" ? true : false;
+			return value=="yes";
 		}
 
 		public TestData()
@@ -395,8 +395,7 @@ namespace TestSysE {
 							this.ParseQuestionsElement(ele);
 						}
 						else if(ele.Name == BOOK_TITLE_NAME) {
-							string title = this.GetTextNode(ele);
-							this.book_title = title;
+							this.book_title = this.GetTextNode(ele);
 						}
 					}
 				}
@@ -747,7 +746,7 @@ namespace TestSysE {
 		/// <summary>
 		/// Nothing is held that needs releasing; the override point exists for subclasses.
 		/// </summary>
-		protected virtual void Dispose(bool b)
+		protected virtual void Dispose(bool disposing)
 		{
 		}
 
