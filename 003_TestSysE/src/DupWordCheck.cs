@@ -34,7 +34,7 @@ namespace TestSysE
             }
             else
             {
-                // 他の問題は全経験で出題しない
+                // 他の問題は自動選択では出題しない
                 dup_type_map[i, j] = DupTypeEnum.NotAutoSelect;
                 dup_type_map[j, i] = DupTypeEnum.NotAutoSelect;
             }

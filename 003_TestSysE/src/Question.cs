@@ -183,7 +183,7 @@ namespace TestSysE
 		}
 
 		/// <summary>
-		/// 「すでに怜悧済みマーク」プロパティ
+		/// 「すでに記憶済みマーク」プロパティ
 		/// </summary>
 		public bool Disabled
 		{

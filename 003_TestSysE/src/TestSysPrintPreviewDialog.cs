@@ -19,16 +19,16 @@ namespace TestSysE
 		/// </summary>
 		public TestSysPrintPreviewDialog()
 		{
-			bool b = false;
+			bool initialized = false;
 
 			try
 			{
 				InitializeComponent();
-				b = true;
+				initialized = true;
 			}
 			finally
 			{
-				if ( !b )  Dispose();
+				if ( !initialized )  Dispose();
 
 			}
 		}
