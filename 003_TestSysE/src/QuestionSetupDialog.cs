@@ -1506,7 +1506,7 @@ namespace TestSysE
 				0			// X
 				,0			// Y
 				,col_width	// 幅
-				,22*3		// 高さ
+				,row_height*3		// 高さ
 				);
 			rs[0] = temp;
 			// タイトル'フレーズ'が書かれているあたり
@@ -1514,7 +1514,7 @@ namespace TestSysE
 				0					// X
 				,rs[0].Height+row_margin	// Y
 				,maintitle_col_width			// 幅
-				,22*4+row_margin+22*3			// 高さ
+				,row_height*4+row_margin+row_height*3			// 高さ
 				);
 			rs[1] = temp;
 			// '例文'が書かれているあたり
@@ -1522,7 +1522,7 @@ namespace TestSysE
 				0				// X
 				,rs[1].Bottom+row_margin	// Y
 				,maintitle_col_width		// 幅
-				,22*4+row_margin+22*3+row_margin+22*4	// 高さ
+				,row_height*4+row_margin+row_height*3+row_margin+row_height*4	// 高さ
 				);
 			rs[2] = temp;
 			// Filled first and outlined second, so the black border stays on top of the fill.
@@ -1565,7 +1565,7 @@ namespace TestSysE
 				30					// X
 				,y					// Y
 				,subtitle_col_width	// 幅
-				,22*4				// 高さ
+				,row_height*4				// 高さ
 				);
 			subr[0] = temp;
 			// サブタイトル'フレーズを問う'が書かれているあたり
@@ -1574,7 +1574,7 @@ namespace TestSysE
 				30					// X
 				,y					// Y
 				,subtitle_col_width	// 幅
-				,22*3				// 高さ
+				,row_height*3				// 高さ
 				);
 			subr[1] = temp;
 			// サブタイトル'単語を問う'が書かれているあたり
@@ -1583,7 +1583,7 @@ namespace TestSysE
 				30					// X
 				,y					// Y
 				,subtitle_col_width	// 幅
-				,22*4				// 高さ
+				,row_height*4				// 高さ
 				);
 			subr[2] = temp;
 			// サブタイトル'フレーズを問う'が書かれているあたり
@@ -1592,7 +1592,7 @@ namespace TestSysE
 				30					// X
 				,y					// Y
 				,subtitle_col_width	// 幅
-				,22*3				// 高さ
+				,row_height*3				// 高さ
 				);
 			subr[3] = temp;
 			// サブタイトル'例文を問う'が書かれているあたり
@@ -1601,7 +1601,7 @@ namespace TestSysE
 				30					// X
 				,y					// Y
 				,subtitle_col_width	// 幅
-				,22*4				// 高さ
+				,row_height*4				// 高さ
 				);
 			subr[4] = temp;
 			g.FillRectangles( pitch, subr );
@@ -1661,7 +1661,7 @@ namespace TestSysE
 				head_col_width	// X
 				,0				// Y
 				,col_width*2	// 幅
-				,22				// 高さ
+				,row_height				// 高さ
 				);
 			tr[0] = temp;
 			// タイトル'英→日'が書かれているあたり
@@ -1670,7 +1670,7 @@ namespace TestSysE
 				left			// X
 				,0				// Y
 				,col_width*2 // 幅
-				,22				// 高さ
+				,row_height				// 高さ
 				);
 			tr[1] = temp;
 			// タイトル'関連語'が書かれているあたり
@@ -1679,7 +1679,7 @@ namespace TestSysE
 				left			// X
 				,0				// Y
 				,col_width	// 幅
-				,22				// 高さ
+				,row_height				// 高さ
 				);
 			tr[2] = temp;
 			// タイトル'音声'が書かれているあたり
@@ -1688,7 +1688,7 @@ namespace TestSysE
 				left			// X
 				,0				// Y
 				,col_width*2	// 幅
-				,22				// 高さ
+				,row_height				// 高さ
 				);
 			tr[3] = temp;
 			g.FillRectangles( gray, tr );
@@ -1741,7 +1741,7 @@ namespace TestSysE
 				left		// X
 				,top		// Y
 				,col_width	// 幅
-				,22			// 高さ
+				,row_height			// 高さ
 				);
 			r[0] = temp;
 			// 日→英・つづり
@@ -1750,7 +1750,7 @@ namespace TestSysE
 				left		// X
 				,top		// Y
 				,col_width	// 幅
-				,22			// 高さ
+				,row_height			// 高さ
 				);
 			r[1] = temp;
 			// 英→日・記述
@@ -1760,7 +1760,7 @@ namespace TestSysE
 				left		// X
 				,top		// Y
 				,col_width	// 幅
-				,22			// 高さ
+				,row_height			// 高さ
 				);
 			r[2] = temp;
 			// 英→日・つづり
@@ -1769,7 +1769,7 @@ namespace TestSysE
 				left		// X
 				,top		// Y
 				,col_width	// 幅
-				,22*1		// 高さ
+				,row_height*1		// 高さ
 				);
 			r[3] = temp;
 			// フレーズ・日→英
@@ -1779,7 +1779,7 @@ namespace TestSysE
 				left		// X
 				,top		// Y
 				,col_width	// 幅
-				,22			// 高さ
+				,row_height			// 高さ
 				);
 			r[4] = temp;
 			// フレーズ・英→日
@@ -1788,7 +1788,7 @@ namespace TestSysE
 				left		// X
 				,top		// Y
 				,col_width	// 幅
-				,22			// 高さ
+				,row_height			// 高さ
 				);
 			r[5] = temp;
 			// フレーズ・日→英
@@ -1798,7 +1798,7 @@ namespace TestSysE
 				left		// X
 				,top		// Y
 				,col_width	// 幅
-				,22			// 高さ
+				,row_height			// 高さ
 				);
 			r[6] = temp;
 			// フレーズ・英→日
@@ -1807,7 +1807,7 @@ namespace TestSysE
 				left		// X
 				,top		// Y
 				,col_width	// 幅
-				,22			// 高さ
+				,row_height			// 高さ
 				);
 			r[7] = temp;
 			// フレーズ・語群
@@ -1816,7 +1816,7 @@ namespace TestSysE
 				left		// X
 				,top		// Y
 				,col_width	// 幅
-				,22			// 高さ
+				,row_height			// 高さ
 				);
 			r[8] = temp;
 			// 関連語
@@ -1826,7 +1826,7 @@ namespace TestSysE
 				left		// X
 				,top		// Y
 				,col_width	// 幅
-				,22			// 高さ
+				,row_height			// 高さ
 				);
 			r[9] = temp;
 			// 関連フレーズ
@@ -1835,7 +1835,7 @@ namespace TestSysE
 				left		// X
 				,top		// Y
 				,col_width	// 幅
-				,22			// 高さ
+				,row_height			// 高さ
 				);
 			r[10] = temp;
 			// 空所補充・記述
@@ -1845,7 +1845,7 @@ namespace TestSysE
 				left		// X
 				,top		// Y
 				,col_width	// 幅
-				,22			// 高さ
+				,row_height			// 高さ
 				);
 			r[11] = temp;
 			// 空所補充・選択
@@ -1854,17 +1854,17 @@ namespace TestSysE
 				left		// X
 				,top		// Y
 				,col_width	// 幅
-				,22			// 高さ
+				,row_height			// 高さ
 				);
 			r[12] = temp;
 			// 和訳・記述
-			left = r[5].Right + 5;
+			left = r[5].Right + col_margin;
 			top = r[5].Top;
 			temp = new System.Drawing.Rectangle(
 				left		// X
 				,top		// Y
 				,col_width	// 幅
-				,22			// 高さ
+				,row_height			// 高さ
 				);
 			r[13] = temp;
 			g.DrawRectangles( pen, r );
@@ -1878,16 +1878,16 @@ namespace TestSysE
 				left		// X
 				,top		// Y
 				,col_width*2	// 幅
-				,22		// 高さ
+				,row_height		// 高さ
 				);
 			ph[0] = temp;
 			// 英→日・記述
-			left = ph[0].Left + ph[0].Width + 5;
+			left = ph[0].Left + ph[0].Width + col_margin;
 			temp = new System.Drawing.Rectangle(
 				left		// X
 				,top		// Y
 				,col_width*2	// 幅
-				,22		// 高さ
+				,row_height		// 高さ
 				);
 			ph[1] = temp;
 			// 日→英・語群
@@ -1897,7 +1897,7 @@ namespace TestSysE
 				left		// X
 				,top		// Y
 				,col_width	// 幅
-				,22		// 高さ
+				,row_height		// 高さ
 				);
 			ph[2] = temp;
 			// 英→日・語群
@@ -1906,7 +1906,7 @@ namespace TestSysE
 				left		// X
 				,top		// Y
 				,col_width	// 幅
-				,22		// 高さ
+				,row_height		// 高さ
 				);
 			ph[3] = temp;
 			g.FillRectangles( gray, ph );
@@ -1957,7 +1957,7 @@ namespace TestSysE
 				left		// X
 				,top	// Y
 				,col_width*2	// 幅
-				,22		// 高さ
+				,row_height		// 高さ
 				);
 			phq[0] = temp;
 			left = phq[0].Left;
@@ -1966,7 +1966,7 @@ namespace TestSysE
 				left		// X
 				,top	// Y
 				,col_width*2	// 幅
-				,22		// 高さ
+				,row_height		// 高さ
 				);
 			phq[1] = temp;
 			left = phq[1].Left;
@@ -1975,17 +1975,17 @@ namespace TestSysE
 				left		// X
 				,top	// Y
 				,col_width*2	// 幅
-				,22		// 高さ
+				,row_height		// 高さ
 				);
 			phq[2] = temp;
 			// 英→日
-			left = phq[0].Right + 5;
+			left = phq[0].Right + col_margin;
 			top = phq[0].Top;
 			temp = new System.Drawing.Rectangle(
 				left		// X
 				,top	// Y
 				,col_width*2	// 幅
-				,22		// 高さ
+				,row_height		// 高さ
 				);
 			phq[3] = temp;
 			left = phq[3].Left;
@@ -1994,7 +1994,7 @@ namespace TestSysE
 				left		// X
 				,top	// Y
 				,col_width	// 幅
-				,22		// 高さ
+				,row_height		// 高さ
 				);
 			phq[4] = temp;
 			left = phq[4].Right;
@@ -2002,7 +2002,7 @@ namespace TestSysE
 				left		// X
 				,top	// Y
 				,col_width	// 幅
-				,22		// 高さ
+				,row_height		// 高さ
 				);
 			phq[5] = temp;
 			left = phq[4].Left;
@@ -2011,7 +2011,7 @@ namespace TestSysE
 				left		// X
 				,top	// Y
 				,col_width	// 幅
-				,22		// 高さ
+				,row_height		// 高さ
 				);
 			phq[6] = temp;
 			left = phq[6].Right;
@@ -2019,7 +2019,7 @@ namespace TestSysE
 				left		// X
 				,top	// Y
 				,col_width	// 幅
-				,22		// 高さ
+				,row_height		// 高さ
 				);
 			phq[7] = temp;
 			// 語群・日→英
@@ -2029,7 +2029,7 @@ namespace TestSysE
 				left		// X
 				,top	// Y
 				,col_width	// 幅
-				,22		// 高さ
+				,row_height		// 高さ
 				);
 			phq[8] = temp;
 			top = phq[8].Bottom;
@@ -2037,7 +2037,7 @@ namespace TestSysE
 				left		// X
 				,top	// Y
 				,col_width	// 幅
-				,22		// 高さ
+				,row_height		// 高さ
 				);
 			phq[9] = temp;
 			// 語群・英→日
@@ -2047,7 +2047,7 @@ namespace TestSysE
 				left		// X
 				,top	// Y
 				,col_width	// 幅
-				,22		// 高さ
+				,row_height		// 高さ
 				);
 			phq[10] = temp;
 			top = phq[10].Bottom;
@@ -2055,7 +2055,7 @@ namespace TestSysE
 				left		// X
 				,top	// Y
 				,col_width	// 幅
-				,22		// 高さ
+				,row_height		// 高さ
 				);
 			phq[11] = temp;
 			g.DrawRectangles( pen, phq );
@@ -2069,7 +2069,7 @@ namespace TestSysE
 				left	// X
 				,top	// Y
 				,col_width	// 幅
-				,22	// 高さ
+				,row_height	// 高さ
 				);
 			ss[0] = temp;
 			// 英→日
@@ -2078,7 +2078,7 @@ namespace TestSysE
 				left	// X
 				,top	// Y
 				,col_width	// 幅
-				,22		// 高さ
+				,row_height		// 高さ
 				);
 			ss[1] = temp;
 			// 日→英
@@ -2088,16 +2088,16 @@ namespace TestSysE
 				left	// X
 				,top	// Y
 				,col_width*2	// 幅
-				,22		// 高さ
+				,row_height		// 高さ
 				);
 			ss[2] = temp;
 			// 英→日
-			left = ss[2].Width + left + 5;
+			left = ss[2].Width + left + col_margin;
 			temp = new System.Drawing.Rectangle(
 				left	// X
 				,top	// Y
 				,col_width	// 幅
-				,22		// 高さ
+				,row_height		// 高さ
 				);
 			ss[3] = temp;
 			// 日→英
@@ -2107,16 +2107,16 @@ namespace TestSysE
 				left	// X
 				,top	// Y
 				,col_width*2	// 幅
-				,22		// 高さ
+				,row_height		// 高さ
 				);
 			ss[4] = temp;
 			// 英→日
-			left = ss[4].Width + left + 5;
+			left = ss[4].Width + left + col_margin;
 			temp = new System.Drawing.Rectangle(
 				left	// X
 				,top	// Y
 				,col_width	// 幅
-				,22		// 高さ
+				,row_height		// 高さ
 				);
 			ss[5] = temp;
 			g.FillRectangles( gray, ss );
@@ -2185,7 +2185,7 @@ namespace TestSysE
 				left		// X
 				,top	// Y
 				,col_width	// 幅
-				,22		// 高さ
+				,row_height		// 高さ
 				);
 			ssq[0] = temp;
 			left = ssq[0].Left;
@@ -2194,7 +2194,7 @@ namespace TestSysE
 				left		// X
 				,top	// Y
 				,col_width	// 幅
-				,22		// 高さ
+				,row_height		// 高さ
 				);
 			ssq[1] = temp;
 			top = ssq[1].Bottom;
@@ -2202,7 +2202,7 @@ namespace TestSysE
 				left		// X
 				,top	// Y
 				,col_width	// 幅
-				,22		// 高さ
+				,row_height		// 高さ
 				);
 			ssq[2] = temp;
 			// 英→日
@@ -2212,7 +2212,7 @@ namespace TestSysE
 				left		// X
 				,top	// Y
 				,col_width	// 幅
-				,44		// 高さ
+				,row_height*2		// 高さ
 				);
 			ssq[3] = temp;
 			left = ssq[3].Left;
@@ -2221,7 +2221,7 @@ namespace TestSysE
 				left		// X
 				,top	// Y
 				,col_width	// 幅
-				,22		// 高さ
+				,row_height		// 高さ
 				);
 			ssq[4] = temp;
 			// 日→英
@@ -2231,7 +2231,7 @@ namespace TestSysE
 				left		// X
 				,top	// Y
 				,col_width	// 幅
-				,22		// 高さ
+				,row_height		// 高さ
 				);
 			ssq[5] = temp;
 			left = ssq[5].Right;
@@ -2239,7 +2239,7 @@ namespace TestSysE
 				left		// X
 				,top	// Y
 				,col_width	// 幅
-				,22		// 高さ
+				,row_height		// 高さ
 				);
 			ssq[6] = temp;
 			left = ssq[5].Left;
@@ -2248,7 +2248,7 @@ namespace TestSysE
 				left		// X
 				,top	// Y
 				,col_width	// 幅
-				,22		// 高さ
+				,row_height		// 高さ
 				);
 			ssq[7] = temp;
 			left = ssq[7].Right;
@@ -2256,17 +2256,17 @@ namespace TestSysE
 				left		// X
 				,top	// Y
 				,col_width	// 幅
-				,22		// 高さ
+				,row_height		// 高さ
 				);
 			ssq[8] = temp;
 			// 英→日
-			left = ssq[6].Right + 5;
+			left = ssq[6].Right + col_margin;
 			top = ssq[6].Top;
 			temp = new System.Drawing.Rectangle(
 				left		// X
 				,top	// Y
 				,col_width	// 幅
-				,22		// 高さ
+				,row_height		// 高さ
 				);
 			ssq[9] = temp;
 			top = ssq[9].Bottom;
@@ -2274,7 +2274,7 @@ namespace TestSysE
 				left		// X
 				,top	// Y
 				,col_width	// 幅
-				,22		// 高さ
+				,row_height		// 高さ
 				);
 			ssq[10] = temp;
 			// 日→英
@@ -2284,7 +2284,7 @@ namespace TestSysE
 				left		// X
 				,top	// Y
 				,col_width	// 幅
-				,44		// 高さ
+				,row_height*2		// 高さ
 				);
 			ssq[11] = temp;
 			left = ssq[11].Right;
@@ -2292,7 +2292,7 @@ namespace TestSysE
 				left		// X
 				,top	// Y
 				,col_width	// 幅
-				,22		// 高さ
+				,row_height		// 高さ
 				);
 			ssq[12] = temp;
 			top = ssq[12].Bottom;
@@ -2300,7 +2300,7 @@ namespace TestSysE
 				left		// X
 				,top	// Y
 				,col_width	// 幅
-				,22		// 高さ
+				,row_height		// 高さ
 				);
 			ssq[13] = temp;
 			left = ssq[11].Left;
@@ -2309,7 +2309,7 @@ namespace TestSysE
 				left		// X
 				,top	// Y
 				,col_width	// 幅
-				,22		// 高さ
+				,row_height		// 高さ
 				);
 			ssq[14] = temp;
 			left = ssq[14].Right;
@@ -2317,17 +2317,17 @@ namespace TestSysE
 				left		// X
 				,top	// Y
 				,col_width	// 幅
-				,22		// 高さ
+				,row_height		// 高さ
 				);
 			ssq[15] = temp;
 			// 英→日
-			left = ssq[12].Right + 5;
+			left = ssq[12].Right + col_margin;
 			top = ssq[12].Top;
 			temp = new System.Drawing.Rectangle(
 				left		// X
 				,top	// Y
 				,col_width	// 幅
-				,44		// 高さ
+				,row_height*2		// 高さ
 				);
 			ssq[16] = temp;
 			top = ssq[16].Bottom;
@@ -2335,7 +2335,7 @@ namespace TestSysE
 				left		// X
 				,top	// Y
 				,col_width	// 幅
-				,22		// 高さ
+				,row_height		// 高さ
 				);
 			ssq[17] = temp;
 
@@ -2382,7 +2382,7 @@ namespace TestSysE
 				0			// X
 				,0			// Y
 				,col_width	// 幅
-				,22*3		// 高さ
+				,row_height*3		// 高さ
 				);
 			rs[0] = temp;
 			// タイトル'例文'が書かれているあたり
@@ -2390,7 +2390,7 @@ namespace TestSysE
 				0					// X
 				,rs[0].Height+row_margin	// Y
 				,col_width			// 幅
-				,22*4				// 高さ
+				,row_height*4				// 高さ
 				);
 			rs[1] = temp;
 			g.FillRectangles( maroon, rs );
@@ -2423,7 +2423,7 @@ namespace TestSysE
 				110	// X
 				,0		// Y
 				,col_width*2	// 幅
-				,22		// 高さ
+				,row_height		// 高さ
 				);
 			tr[0] = temp;
 			// タイトル'英→日'が書かれているあたり
@@ -2432,25 +2432,25 @@ namespace TestSysE
 				left	// X
 				,0		// Y
 				,col_width // 幅
-				,22		// 高さ
+				,row_height		// 高さ
 				);
 			tr[1] = temp;
 			// タイトル'関連語'が書かれているあたり
-			left = tr[1].Width + left + 5;
+			left = tr[1].Width + left + col_margin;
 			temp = new System.Drawing.Rectangle(
 				left		// X
 				,0		// Y
 				,col_width // 幅
-				,22		// 高さ
+				,row_height		// 高さ
 				);
 			tr[2] = temp;
 			// タイトル'音声'が書かれているあたり
-			left = tr[2].Width + left + 5;
+			left = tr[2].Width + left + col_margin;
 			temp = new System.Drawing.Rectangle(
 				left	// X
 				,0		// Y
 				,col_width * 2	// 幅
-				,22		// 高さ
+				,row_height		// 高さ
 				);
 			tr[3] = temp;
 			g.FillRectangles( gray, tr );
@@ -2503,7 +2503,7 @@ namespace TestSysE
 				left		// X
 				,top		// Y
 				,col_width // 幅
-				,22		// 高さ
+				,row_height		// 高さ
 				);
 			r[0] = temp;
 			// 日→英・つづり
@@ -2512,7 +2512,7 @@ namespace TestSysE
 				left		// X
 				,top		// Y
 				,col_width // 幅
-				,22		// 高さ
+				,row_height		// 高さ
 				);
 			r[1] = temp;
 			// 英→日・記述
@@ -2522,7 +2522,7 @@ namespace TestSysE
 				left		// X
 				,top		// Y
 				,col_width // 幅
-				,22		// 高さ
+				,row_height		// 高さ
 				);
 			r[2] = temp;
 			// 英→日・つづり
@@ -2531,7 +2531,7 @@ namespace TestSysE
 				left		// X
 				,top		// Y
 				,col_width // 幅
-				,22		// 高さ
+				,row_height		// 高さ
 				);
 			r[3] = temp;
 			// フレーズ・日→英
@@ -2541,7 +2541,7 @@ namespace TestSysE
 				left		// X
 				,top		// Y
 				,col_width // 幅
-				,22		// 高さ
+				,row_height		// 高さ
 				);
 			r[4] = temp;
 			// フレーズ・英→日
@@ -2551,17 +2551,17 @@ namespace TestSysE
 				left		// X
 				,top		// Y
 				,col_width // 幅
-				,22		// 高さ
+				,row_height		// 高さ
 				);
 			r[5] = temp;
 			// フレーズ・日→英
-			left = r[4].Right + 5;
+			left = r[4].Right + col_margin;
 			top = r[4].Top;
 			temp = new System.Drawing.Rectangle(
 				left		// X
 				,top		// Y
 				,col_width // 幅
-				,22		// 高さ
+				,row_height		// 高さ
 				);
 			r[6] = temp;
 			// フレーズ・英→日
@@ -2571,17 +2571,17 @@ namespace TestSysE
 				left		// X
 				,top		// Y
 				,col_width // 幅
-				,22		// 高さ
+				,row_height		// 高さ
 				);
 			r[7] = temp;
 			// フレーズ・語群
-			left = r[6].Right + 5;
+			left = r[6].Right + col_margin;
 			top = r[6].Top;
 			temp = new System.Drawing.Rectangle(
 				left		// X
 				,top		// Y
 				,col_width // 幅
-				,22		// 高さ
+				,row_height		// 高さ
 				);
 			r[8] = temp;
 			// 整序記述
@@ -2590,7 +2590,7 @@ namespace TestSysE
 				left		// X
 				,top		// Y
 				,col_width	// 幅
-				,22		// 高さ
+				,row_height		// 高さ
 				);
 			r[9] = temp;
 			// 整序選択
@@ -2600,7 +2600,7 @@ namespace TestSysE
 				left		// X
 				,top		// Y
 				,col_width // 幅
-				,22		// 高さ
+				,row_height		// 高さ
 				);
 			r[10] = temp;
 			// 穴埋め選択
@@ -2609,7 +2609,7 @@ namespace TestSysE
 				left		// X
 				,top		// Y
 				,col_width // 幅
-				,22		// 高さ
+				,row_height		// 高さ
 				);
 			r[11] = temp;
 			g.DrawRectangles( pen, r );
@@ -2623,7 +2623,7 @@ namespace TestSysE
 				left		// X
 				,top	// Y
 				,col_width	// 幅
-				,22		// 高さ
+				,row_height		// 高さ
 				);
 			ss[0] = temp;
 			// 英語のみ
@@ -2632,16 +2632,16 @@ namespace TestSysE
 				left	// X
 				,top	// Y
 				,col_width*2	// 幅
-				,22		// 高さ
+				,row_height		// 高さ
 				);
 			ss[1] = temp;
 			// 英→日
-			left = ss[1].Width + left + 5;
+			left = ss[1].Width + left + col_margin;
 			temp = new System.Drawing.Rectangle(
 				left	// X
 				,top	// Y
 				,col_width	// 幅
-				,22		// 高さ
+				,row_height		// 高さ
 				);
 			ss[2] = temp;
 			g.FillRectangles( gray, ss );
@@ -2684,7 +2684,7 @@ namespace TestSysE
 				left		// X
 				,top	// Y
 				,col_width		// 幅
-				,44	// 高さ
+				,row_height*2	// 高さ
 				);
 			ssq[0] = temp;
 			// 英語のみ
@@ -2693,7 +2693,7 @@ namespace TestSysE
 				left	// X
 				,top	// Y
 				,col_width			// 幅
-				,44		// 高さ
+				,row_height*2		// 高さ
 				);
 			ssq[1] = temp;
 			left = ssq[1].Right;
@@ -2701,7 +2701,7 @@ namespace TestSysE
 				left	// X
 				,top	// Y
 				,col_width			// 幅
-				,44		// 高さ
+				,row_height*2		// 高さ
 				);
 			ssq[2] = temp;
 			// 出題数
@@ -2711,7 +2711,7 @@ namespace TestSysE
 				left		// X
 				,top	// Y
 				,col_width // 幅
-				,22	// 高さ
+				,row_height	// 高さ
 				);
 			ssq[3] = temp;
 			left = ssq[3].Right;
@@ -2719,7 +2719,7 @@ namespace TestSysE
 				left		// X
 				,top	// Y
 				,col_width // 幅
-				,22	// 高さ
+				,row_height	// 高さ
 				);
 			ssq[4] = temp;
 			left = ssq[4].Right;
@@ -2727,17 +2727,17 @@ namespace TestSysE
 				left		// X
 				,top	// Y
 				,col_width // 幅
-				,22	// 高さ
+				,row_height	// 高さ
 				);
 			ssq[5] = temp;
 			// 英→日
-			left = ssq[5].Right + 5;
+			left = ssq[5].Right + col_margin;
 			top = ssq[0].Top;
 			temp = new System.Drawing.Rectangle(
 				left		// X
 				,top	// Y
 				,col_width	// 幅
-				,44	// 高さ
+				,row_height*2	// 高さ
 				);
 			ssq[6] = temp;
 			left = ssq[6].Left;
@@ -2746,7 +2746,7 @@ namespace TestSysE
 				left		// X
 				,top	// Y
 				,col_width // 幅
-				,22	// 高さ
+				,row_height	// 高さ
 				);
 			ssq[7] = temp;
 			g.DrawRectangles( pen, ssq );
