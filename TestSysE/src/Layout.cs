@@ -120,7 +120,7 @@ namespace TestSysE
 			catch (Exception ex)
 			{
 				string message = string.Format("問題のレイアウトに失敗しました。\n{0}", ex.Message);
-				throw new TestSysException("レイアウトエラー: " + message);
+				throw GetLayoutError(message);
 			}
 			return document;
 		}
@@ -974,7 +974,7 @@ namespace TestSysE
 			}
 			catch ( Exception excep )
 			{
-				throw new TestSysException("レイアウトエラー: " + excep.Message);
+				throw GetLayoutError(excep.Message);
 			}
 		}
 
@@ -1008,7 +1008,7 @@ namespace TestSysE
 			}
 			catch ( Exception excep )
 			{
-				throw new TestSysException("レイアウトエラー: " + excep.Message);
+				throw GetLayoutError(excep.Message);
 			}
 		}
 
@@ -1113,7 +1113,7 @@ namespace TestSysE
 			}
 			catch ( Exception excep )
 			{
-				throw new TestSysException("レイアウトエラー: " + excep.Message);
+				throw GetLayoutError(excep.Message);
 			}
 
 			return result;
@@ -1268,7 +1268,7 @@ namespace TestSysE
 			}
 			catch ( Exception exc )
 			{
-				throw new TestSysException("レイアウトエラー: " + exc.Message);
+				throw GetLayoutError(exc.Message);
 			}
 		}
 
@@ -1285,7 +1285,7 @@ namespace TestSysE
 			}
 			catch ( Exception excep )
 			{
-				throw new TestSysException("レイアウトエラー: " + excep.Message);
+				throw GetLayoutError(excep.Message);
 			}
 		}
 
@@ -1307,7 +1307,7 @@ namespace TestSysE
 			}
 			catch ( Exception excep )
 			{
-				throw new TestSysException("レイアウトエラー: " + excep.Message);
+				throw GetLayoutError(excep.Message);
 			}
 		}
 
@@ -1326,7 +1326,7 @@ namespace TestSysE
 			}
 			catch ( Exception excep )
 			{
-				throw new TestSysException("レイアウトエラー: " + excep.Message);
+				throw GetLayoutError(excep.Message);
 			}
 		}
 
@@ -1477,7 +1477,7 @@ namespace TestSysE
 				{
 					ComHelper.ExecMethod(word_app, "Quit");
 				}
-				throw new TestSysException("レイアウトエラー: " + excep.Message);
+				throw GetLayoutError(excep.Message);
 			}
 		}
 
