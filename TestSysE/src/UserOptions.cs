@@ -191,7 +191,7 @@ namespace TestSysE
 			string title = BookTitle;
 			if ( title == null )
 			{
-				throw new TestSysException( "[ユーザー設定エラー] 書名が設定されていません。(Load)" );
+				throw MakeError( "書名が設定されていません。(Load)" );
 			}
 			string subKeyName = REG_KEY_BASE_NAME + title;
 
@@ -265,7 +265,7 @@ namespace TestSysE
 				// Fields read before the failure keep their new values, so a failed load can leave
 				// a mix of stored and default settings.
 				str = string.Format( "設定の読み込みに失敗しました。{0}", e.Message );
-				throw new TestSysException( "[ユーザー設定エラー] " + str );
+				throw MakeError( str );
 			}
 			finally
 			{
@@ -287,7 +287,7 @@ namespace TestSysE
 			String title = BookTitle;
 			if ( title == null )
 			{
-				throw new TestSysException( "[ユーザー設定エラー] 書名が設定されていません。(Save)" );
+				throw MakeError( "書名が設定されていません。(Save)" );
 			}
 			string subKeyName = REG_KEY_BASE_NAME + title;
 
@@ -335,7 +335,7 @@ namespace TestSysE
 			catch ( Exception e )
 			{
 				string s = string.Format( "設定の保存に失敗しました。{0}", e.Message );
-				throw new TestSysException( "[ユーザー設定エラー] " + s );
+				throw MakeError( s );
 			}
 			finally
 			{
